@@ -1,0 +1,12 @@
+namespace ZenleNia
+{
+    /// <summary>
+    /// Has no state or members; it is only constructed.
+    /// </summary>
+    public class ManagedMediaFileChecker
+    {
+        public ManagedMediaFileChecker()
+        {
+        }
+    }
+}
