@@ -27,11 +27,10 @@ namespace Valvinix.DL2.Tools
 		{
 			try
 			{
-				Process currentProcess = Process.GetCurrentProcess();
-				// Config.xml is looked up beside the process's main module file, not beside this
-				// assembly.
-				string path = System.IO.Directory.GetParent(currentProcess.MainModule.FileName).FullName;
-				path += @"\Config.xml";
+				// Config.xml is looked up in the folder of the program that started the process
+				// (under Mono the main module is the runtime itself, so it can't tell that folder).
+				string path = AppDomain.CurrentDomain.BaseDirectory;
+				path = Path.Combine(path, "Config.xml");
 				configDataSet.ReadXml(path);
 			}
 			catch (IOException ioex)

@@ -8,6 +8,10 @@ namespace Valvinix.DL2.Tools
     {
         Released = 0,
 
-        Acquired = 1
+        Acquired = 1,
+
+        Stopped = Released,
+
+        Started = Acquired
     }
 }

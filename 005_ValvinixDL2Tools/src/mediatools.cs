@@ -326,11 +326,11 @@ namespace Valvinix.DL2.Tools
 
             string cmdline;
             string args;
-            string[] delimiters = { "\r\n" };
+            string[] delimiters = { "\r\n", "\n" };
 
             string[] files, strings;
 
-            cmdline = "ffprobe.exe";
+            cmdline = "ffprobe";
 
             const string argsSimpleAudioQuery = "-hide_banner ";
             const string argsSimpleVideoQuery = "-hide_banner -show_entries frame=media_type,pkt_duration_time,pkt_pos,width,height,coded_picture_number,pix_fmt,pict_type -show_entries stream=index,codec_type -show_entries stream_tags -show_entries format_tags -of xml ";
@@ -418,8 +418,9 @@ namespace Valvinix.DL2.Tools
                 bool firstIFrameProcessed = false;
                 bool firstFrameIsIFrame = true;
 
-                // Only the lines of the second run's error stream are scanned; the XML text on
-                // standard output is split into lines but not read further.
+                // CommandLineHelper.Run returns standard output, so the lines scanned here are the
+                // second run's XML frame list; its error stream is split into lines but not read
+                // further.
                 foreach (string str1 in strings)
                 {
                     if (str1.IndexOf("frame", StringComparison.CurrentCultureIgnoreCase) >= 0)

@@ -37,6 +37,26 @@ namespace ZenleNia
 			m_dpParameters = dpParameters;
 		}
 		
+		/// <summary>
+		/// Reads a mode written as width x height, frequency and bits per pixel, e.g. "1920x1080
+		/// 60 32", into a new native object.
+		/// </summary>
+		private void fromString(string strParameters)
+		{
+			ValvinixCommon.DisplayParameters* memory = (ValvinixCommon.DisplayParameters*)NativeMethods.OperatorNew(24u);
+			m_dpParameters = (memory != null) ? NativeMethods.ConstructDisplayParameters(memory) : null;
+			string[] values = strParameters.Split(new char[] { 'x', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			SetPixelsWidth(uint.Parse(values[0]));
+			SetPixelsHeight(uint.Parse(values[1]));
+			SetDisplayFrequency(uint.Parse(values[2]));
+			SetBitsPerPixel(uint.Parse(values[3]));
+		}
+
+		internal ValvinixCommon.DisplayParameters* NativeParameters
+		{
+			get { return m_dpParameters; }
+		}
+
 		public virtual void Dispose()
 		{
 			Dispose(true);

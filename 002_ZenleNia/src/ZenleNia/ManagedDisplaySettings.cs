@@ -25,6 +25,57 @@ namespace ZenleNia
 
         ushort* szErrorLogFormat;
 
+        public ManagedDisplaySettings()
+        {
+            ValvinixCommon.DisplaySettings* memory = (ValvinixCommon.DisplaySettings*)NativeMethods.OperatorNew(4u);
+            m_DisplaySettings = (memory != null) ? NativeMethods.ConstructDisplaySettings(memory) : null;
+        }
+
+        public ManagedDisplayParameters GetPrimaryDisplayParameters()
+        {
+            return GetDisplayParameters(Position.PRIMARY);
+        }
+
+        public ManagedDisplayParameters GetSecondaryDisplayParameters()
+        {
+            return GetDisplayParameters(Position.SECONDARY);
+        }
+
+        public ManagedDisplayParameters[] GetAvailablePrimaryDisplayParameters()
+        {
+            return GetAvailableDisplayParameters(Position.PRIMARY);
+        }
+
+        public ManagedDisplayParameters[] GetAvailableSecondaryDisplayParameters()
+        {
+            return GetAvailableDisplayParameters(Position.SECONDARY);
+        }
+
+        /// <summary>
+        /// The current mode of the display at that position.
+        /// </summary>
+        private ManagedDisplayParameters GetDisplayParameters(Position position)
+        {
+            ManagedDisplayParameters parameters = new ManagedDisplayParameters();
+            NativeMethods.GetDisplayParameters(m_DisplaySettings, (int)position, parameters.NativeParameters);
+            return parameters;
+        }
+
+        /// <summary>
+        /// Every mode the display at that position offers.
+        /// </summary>
+        private ManagedDisplayParameters[] GetAvailableDisplayParameters(Position position)
+        {
+            uint count = NativeMethods.GetAvailableDisplayParametersCount(m_DisplaySettings, (int)position);
+            ManagedDisplayParameters[] available = new ManagedDisplayParameters[count];
+            for (uint i = 0; i < count; i++)
+            {
+                available[i] = new ManagedDisplayParameters();
+                NativeMethods.GetAvailableDisplayParameters(m_DisplaySettings, (int)position, i, available[i].NativeParameters);
+            }
+            return available;
+        }
+
         /// <summary>
         /// Releases both display devices and the settings object.
         /// </summary>

@@ -15,7 +15,7 @@ namespace ZenleNia
 
         public ManagedProcess()
         {
-            // Nothing in this class ever assigns it, so CommandLine stays null.
+            // Set by the caller before StartAsUser.
             m_strCommandLine = null;
             // The native Process is 4 bytes; the in-place construction pattern frees the memory if
             // construction throws.
@@ -67,6 +67,20 @@ namespace ZenleNia
             {
                 return m_strCommandLine;
             }
+            set
+            {
+                m_strCommandLine = value;
+            }
+        }
+
+        /// <summary>
+        /// Starts exe with CommandLine as the given user; a refused sign-in throws
+        /// LogonFailureException.
+        /// </summary>
+        public void StartAsUser(string exe, string user, string domain, string password)
+        {
+            if (!NativeMethods.StartProcessAsUser(m_pProcess, exe, m_strCommandLine, user, domain, password))
+                throw new LogonFailureException();
         }
 
         /// <summary>
