@@ -7,6 +7,461 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
 
 
     public partial class ContentService : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/Ping", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void Ping() {
+            this.Invoke("Ping", new object[0]);
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginPing(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("Ping", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public void EndPing(System.IAsyncResult asyncResult) {
+            this.EndInvoke(asyncResult);
+        }
+        
+        /// <remarks/>
+        public void PingAsync() {
+            this.PingAsync(null);
+        }
+        
+        /// <remarks/>
+        public void PingAsync(object userState) {
+            if ((this.PingOperationCompleted == null)) {
+                this.PingOperationCompleted = new System.Threading.SendOrPostCallback(this.OnPingOperationCompleted);
+            }
+            this.InvokeAsync("Ping", new object[0], this.PingOperationCompleted, userState);
+        }
+        
+        private void OnPingOperationCompleted(object arg) {
+            if ((this.PingCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.PingCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetFixtureData", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public FixtureData GetFixtureData() {
+            object[] results = this.Invoke("GetFixtureData", new object[0]);
+            return ((FixtureData)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetFixtureData(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetFixtureData", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public FixtureData EndGetFixtureData(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((FixtureData)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetFixtureDataAsync() {
+            this.GetFixtureDataAsync(null);
+        }
+        
+        /// <remarks/>
+        public void GetFixtureDataAsync(object userState) {
+            if ((this.GetFixtureDataOperationCompleted == null)) {
+                this.GetFixtureDataOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetFixtureDataOperationCompleted);
+            }
+            this.InvokeAsync("GetFixtureData", new object[0], this.GetFixtureDataOperationCompleted, userState);
+        }
+        
+        private void OnGetFixtureDataOperationCompleted(object arg) {
+            if ((this.GetFixtureDataCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetFixtureDataCompleted(this, new GetFixtureDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/DoesPrivateFolderExist", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool DoesPrivateFolderExist(string folder) {
+            object[] results = this.Invoke("DoesPrivateFolderExist", new object[] {
+                        folder});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginDoesPrivateFolderExist(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("DoesPrivateFolderExist", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public bool EndDoesPrivateFolderExist(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void DoesPrivateFolderExistAsync(string folder) {
+            this.DoesPrivateFolderExistAsync(folder, null);
+        }
+        
+        /// <remarks/>
+        public void DoesPrivateFolderExistAsync(string folder, object userState) {
+            if ((this.DoesPrivateFolderExistOperationCompleted == null)) {
+                this.DoesPrivateFolderExistOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDoesPrivateFolderExistOperationCompleted);
+            }
+            this.InvokeAsync("DoesPrivateFolderExist", new object[] {
+                        folder}, this.DoesPrivateFolderExistOperationCompleted, userState);
+        }
+        
+        private void OnDoesPrivateFolderExistOperationCompleted(object arg) {
+            if ((this.DoesPrivateFolderExistCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.DoesPrivateFolderExistCompleted(this, new DoesPrivateFolderExistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPrivateFolderData", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public FolderData GetPrivateFolderData(string folder) {
+            object[] results = this.Invoke("GetPrivateFolderData", new object[] {
+                        folder});
+            return ((FolderData)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetPrivateFolderData(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetPrivateFolderData", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public FolderData EndGetPrivateFolderData(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((FolderData)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetPrivateFolderDataAsync(string folder) {
+            this.GetPrivateFolderDataAsync(folder, null);
+        }
+        
+        /// <remarks/>
+        public void GetPrivateFolderDataAsync(string folder, object userState) {
+            if ((this.GetPrivateFolderDataOperationCompleted == null)) {
+                this.GetPrivateFolderDataOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetPrivateFolderDataOperationCompleted);
+            }
+            this.InvokeAsync("GetPrivateFolderData", new object[] {
+                        folder}, this.GetPrivateFolderDataOperationCompleted, userState);
+        }
+        
+        private void OnGetPrivateFolderDataOperationCompleted(object arg) {
+            if ((this.GetPrivateFolderDataCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetPrivateFolderDataCompleted(this, new GetPrivateFolderDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPrivateFolderDataList", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public FolderData[] GetPrivateFolderDataList() {
+            object[] results = this.Invoke("GetPrivateFolderDataList", new object[0]);
+            return ((FolderData[])(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetPrivateFolderDataList(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetPrivateFolderDataList", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public FolderData[] EndGetPrivateFolderDataList(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((FolderData[])(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetPrivateFolderDataListAsync() {
+            this.GetPrivateFolderDataListAsync(null);
+        }
+        
+        /// <remarks/>
+        public void GetPrivateFolderDataListAsync(object userState) {
+            if ((this.GetPrivateFolderDataListOperationCompleted == null)) {
+                this.GetPrivateFolderDataListOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetPrivateFolderDataListOperationCompleted);
+            }
+            this.InvokeAsync("GetPrivateFolderDataList", new object[0], this.GetPrivateFolderDataListOperationCompleted, userState);
+        }
+        
+        private void OnGetPrivateFolderDataListOperationCompleted(object arg) {
+            if ((this.GetPrivateFolderDataListCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetPrivateFolderDataListCompleted(this, new GetPrivateFolderDataListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPrivateFolderDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public int GetPrivateFolderDmx(string folder) {
+            object[] results = this.Invoke("GetPrivateFolderDmx", new object[] {
+                        folder});
+            return ((int)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetPrivateFolderDmx(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetPrivateFolderDmx", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public int EndGetPrivateFolderDmx(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((int)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetPrivateFolderDmxAsync(string folder) {
+            this.GetPrivateFolderDmxAsync(folder, null);
+        }
+        
+        /// <remarks/>
+        public void GetPrivateFolderDmxAsync(string folder, object userState) {
+            if ((this.GetPrivateFolderDmxOperationCompleted == null)) {
+                this.GetPrivateFolderDmxOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetPrivateFolderDmxOperationCompleted);
+            }
+            this.InvokeAsync("GetPrivateFolderDmx", new object[] {
+                        folder}, this.GetPrivateFolderDmxOperationCompleted, userState);
+        }
+        
+        private void OnGetPrivateFolderDmxOperationCompleted(object arg) {
+            if ((this.GetPrivateFolderDmxCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetPrivateFolderDmxCompleted(this, new GetPrivateFolderDmxCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/DoesPublicFolderExist", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool DoesPublicFolderExist(string folder) {
+            object[] results = this.Invoke("DoesPublicFolderExist", new object[] {
+                        folder});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginDoesPublicFolderExist(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("DoesPublicFolderExist", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public bool EndDoesPublicFolderExist(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void DoesPublicFolderExistAsync(string folder) {
+            this.DoesPublicFolderExistAsync(folder, null);
+        }
+        
+        /// <remarks/>
+        public void DoesPublicFolderExistAsync(string folder, object userState) {
+            if ((this.DoesPublicFolderExistOperationCompleted == null)) {
+                this.DoesPublicFolderExistOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDoesPublicFolderExistOperationCompleted);
+            }
+            this.InvokeAsync("DoesPublicFolderExist", new object[] {
+                        folder}, this.DoesPublicFolderExistOperationCompleted, userState);
+        }
+        
+        private void OnDoesPublicFolderExistOperationCompleted(object arg) {
+            if ((this.DoesPublicFolderExistCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.DoesPublicFolderExistCompleted(this, new DoesPublicFolderExistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPublicFolderData", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public FolderData GetPublicFolderData(string folder) {
+            object[] results = this.Invoke("GetPublicFolderData", new object[] {
+                        folder});
+            return ((FolderData)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetPublicFolderData(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetPublicFolderData", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public FolderData EndGetPublicFolderData(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((FolderData)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetPublicFolderDataAsync(string folder) {
+            this.GetPublicFolderDataAsync(folder, null);
+        }
+        
+        /// <remarks/>
+        public void GetPublicFolderDataAsync(string folder, object userState) {
+            if ((this.GetPublicFolderDataOperationCompleted == null)) {
+                this.GetPublicFolderDataOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetPublicFolderDataOperationCompleted);
+            }
+            this.InvokeAsync("GetPublicFolderData", new object[] {
+                        folder}, this.GetPublicFolderDataOperationCompleted, userState);
+        }
+        
+        private void OnGetPublicFolderDataOperationCompleted(object arg) {
+            if ((this.GetPublicFolderDataCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetPublicFolderDataCompleted(this, new GetPublicFolderDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPublicFolderDataList", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public FolderData[] GetPublicFolderDataList() {
+            object[] results = this.Invoke("GetPublicFolderDataList", new object[0]);
+            return ((FolderData[])(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetPublicFolderDataList(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetPublicFolderDataList", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public FolderData[] EndGetPublicFolderDataList(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((FolderData[])(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetPublicFolderDataListAsync() {
+            this.GetPublicFolderDataListAsync(null);
+        }
+        
+        /// <remarks/>
+        public void GetPublicFolderDataListAsync(object userState) {
+            if ((this.GetPublicFolderDataListOperationCompleted == null)) {
+                this.GetPublicFolderDataListOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetPublicFolderDataListOperationCompleted);
+            }
+            this.InvokeAsync("GetPublicFolderDataList", new object[0], this.GetPublicFolderDataListOperationCompleted, userState);
+        }
+        
+        private void OnGetPublicFolderDataListOperationCompleted(object arg) {
+            if ((this.GetPublicFolderDataListCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetPublicFolderDataListCompleted(this, new GetPublicFolderDataListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPublicFolderDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public int GetPublicFolderDmx(string folder) {
+            object[] results = this.Invoke("GetPublicFolderDmx", new object[] {
+                        folder});
+            return ((int)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetPublicFolderDmx(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetPublicFolderDmx", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public int EndGetPublicFolderDmx(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((int)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetPublicFolderDmxAsync(string folder) {
+            this.GetPublicFolderDmxAsync(folder, null);
+        }
+        
+        /// <remarks/>
+        public void GetPublicFolderDmxAsync(string folder, object userState) {
+            if ((this.GetPublicFolderDmxOperationCompleted == null)) {
+                this.GetPublicFolderDmxOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetPublicFolderDmxOperationCompleted);
+            }
+            this.InvokeAsync("GetPublicFolderDmx", new object[] {
+                        folder}, this.GetPublicFolderDmxOperationCompleted, userState);
+        }
+        
+        private void OnGetPublicFolderDmxOperationCompleted(object arg) {
+            if ((this.GetPublicFolderDmxCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetPublicFolderDmxCompleted(this, new GetPublicFolderDmxCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/TouchPublicFolder", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void TouchPublicFolder(string folder) {
+            this.Invoke("TouchPublicFolder", new object[] {
+                        folder});
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginTouchPublicFolder(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("TouchPublicFolder", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public void EndTouchPublicFolder(System.IAsyncResult asyncResult) {
+            this.EndInvoke(asyncResult);
+        }
+        
+        /// <remarks/>
+        public void TouchPublicFolderAsync(string folder) {
+            this.TouchPublicFolderAsync(folder, null);
+        }
+        
+        /// <remarks/>
+        public void TouchPublicFolderAsync(string folder, object userState) {
+            if ((this.TouchPublicFolderOperationCompleted == null)) {
+                this.TouchPublicFolderOperationCompleted = new System.Threading.SendOrPostCallback(this.OnTouchPublicFolderOperationCompleted);
+            }
+            this.InvokeAsync("TouchPublicFolder", new object[] {
+                        folder}, this.TouchPublicFolderOperationCompleted, userState);
+        }
+        
+        private void OnTouchPublicFolderOperationCompleted(object arg) {
+            if ((this.TouchPublicFolderCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.TouchPublicFolderCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/DeletePublicFolder", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string DeletePublicFolder(string folder) {
+            object[] results = this.Invoke("DeletePublicFolder", new object[] {
+                        folder});
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginDeletePublicFolder(string folder, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("DeletePublicFolder", new object[] {
+                        folder}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public string EndDeletePublicFolder(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((string)(results[0]));
+        }
+        
         public void DeletePublicFolderAsync(string folder) {
             // Passes null as userState, so the completed args carry no caller state to tell
             // overlapping calls apart.

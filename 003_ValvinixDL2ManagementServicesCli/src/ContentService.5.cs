@@ -41,7 +41,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/ResetPublicFileDmx", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/ResetPublicFileDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void ResetPublicFileDmx(string folder, string file) {
             // Blocks until the server replies. A SOAP fault surfaces as a thrown exception. With
             // wrapped literal style the parameter names become the element names in the request,
@@ -97,7 +97,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/ResetAllPublicFileDmx", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/ResetAllPublicFileDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void ResetAllPublicFileDmx(string folder) {
             // Sends only the folder. The whole reset happens in one request, so a failure part-way
             // is reported by the server as one fault.
@@ -144,7 +144,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetNextPublicFileDmx", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetNextPublicFileDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int GetNextPublicFileDmx(string folder) {
             // The array holds the arguments in parameter order. The reply comes back as an object
             // array as well.
@@ -198,7 +198,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/IsPublicFileDmxAvailable", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/IsPublicFileDmxAvailable", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool IsPublicFileDmxAvailable(string folder, int dmx) {
             // The dmx argument is boxed into the array. For example,
             // IsPublicFileDmxAvailable("media", 12) sends { "media", 12 }, in that order.
@@ -250,7 +250,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetPublicFileIssues", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPublicFileIssues", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MpegIssue[] GetPublicFileIssues(string folder, string file) {
             // Argument order is folder, then file. Both are strings, so a swap would compile and
             // ask about the wrong file.
@@ -303,7 +303,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/DoesPrivateObjectExist", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/DoesPrivateObjectExist", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool DoesPrivateObjectExist(string obj) {
             // Takes the object name alone. The reply's boolean is at index 0.
             object[] results = this.Invoke("DoesPrivateObjectExist", new object[] {
@@ -349,7 +349,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetPrivateObjectData", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPrivateObjectData", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ObjectData GetPrivateObjectData(string obj) {
             // Returns the deserialized object data for one private object.
             object[] results = this.Invoke("GetPrivateObjectData", new object[] {
@@ -392,7 +392,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetPrivateObjectDataList", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPrivateObjectDataList", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ObjectData[] GetPrivateObjectDataList() {
             // The service method takes no arguments. An empty array, matching zero parameters, is
             // passed rather than null.
@@ -440,7 +440,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetPrivateObjectDmx", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPrivateObjectDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int GetPrivateObjectDmx(string obj) {
             // The int reply is read from index 0 with no client-side check of its range.
             object[] results = this.Invoke("GetPrivateObjectDmx", new object[] {
@@ -482,7 +482,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GeneratePrivateObjectThumbnail", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GeneratePrivateObjectThumbnail", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GeneratePrivateObjectThumbnail(string obj, int width, int height) {
             // Arguments are sent as obj, width, height. Width and height are both int, so swapping
             // them still compiles but requests the wrong size. For example, 160 by 90 would go out
@@ -539,7 +539,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/DoesPublicObjectExist", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/DoesPublicObjectExist", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool DoesPublicObjectExist(string obj) {
             // Public counterpart of DoesPrivateObjectExist, with the same argument and reply
             // layout.
@@ -583,7 +583,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetPublicObjectData", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPublicObjectData", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ObjectData GetPublicObjectData(string obj) {
             // The cast passes null through, so callers must handle a null result.
             object[] results = this.Invoke("GetPublicObjectData", new object[] {
@@ -625,7 +625,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetPublicObjectDataList", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPublicObjectDataList", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ObjectData[] GetPublicObjectDataList() {
             // Takes no arguments, so an empty array is sent, as in the private list call.
             object[] results = this.Invoke("GetPublicObjectDataList", new object[0]);
@@ -667,7 +667,7 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://contentservice.example/Valvinix.DL2.Management.Services/GetPublicObjectDmx", RequestNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", ResponseNamespace="http://contentservice.example/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetPublicObjectDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int GetPublicObjectDmx(string obj) {
             // The int reply is read from index 0 with no client-side range check.
             object[] results = this.Invoke("GetPublicObjectDmx", new object[] {

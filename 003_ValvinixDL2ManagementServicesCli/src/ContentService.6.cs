@@ -6,12 +6,6 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
     using System.Xml.Serialization;
     
     
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="ContentServiceSoap", Namespace="http://valvinix.com/Valvinix.DL2.Management.Services/")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(FileSystemEntryData))]
     public partial class ContentService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>
@@ -609,5 +603,193 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
                 this.DeleteAllPublicContentCompleted(this, new DeleteAllPublicContentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
+    
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/ScrubAllPublicContentDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void ScrubAllPublicContentDmx() {
+            this.Invoke("ScrubAllPublicContentDmx", new object[0]);
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginScrubAllPublicContentDmx(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("ScrubAllPublicContentDmx", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public void EndScrubAllPublicContentDmx(System.IAsyncResult asyncResult) {
+            this.EndInvoke(asyncResult);
+        }
+        
+        /// <remarks/>
+        public void ScrubAllPublicContentDmxAsync() {
+            this.ScrubAllPublicContentDmxAsync(null);
+        }
+        
+        /// <remarks/>
+        public void ScrubAllPublicContentDmxAsync(object userState) {
+            if ((this.ScrubAllPublicContentDmxOperationCompleted == null)) {
+                this.ScrubAllPublicContentDmxOperationCompleted = new System.Threading.SendOrPostCallback(this.OnScrubAllPublicContentDmxOperationCompleted);
+            }
+            this.InvokeAsync("ScrubAllPublicContentDmx", new object[0], this.ScrubAllPublicContentDmxOperationCompleted, userState);
+        }
+        
+        private void OnScrubAllPublicContentDmxOperationCompleted(object arg) {
+            if ((this.ScrubAllPublicContentDmxCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.ScrubAllPublicContentDmxCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/ClearAllPublicContentDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void ClearAllPublicContentDmx() {
+            this.Invoke("ClearAllPublicContentDmx", new object[0]);
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginClearAllPublicContentDmx(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("ClearAllPublicContentDmx", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public void EndClearAllPublicContentDmx(System.IAsyncResult asyncResult) {
+            this.EndInvoke(asyncResult);
+        }
+        
+        /// <remarks/>
+        public void ClearAllPublicContentDmxAsync() {
+            this.ClearAllPublicContentDmxAsync(null);
+        }
+        
+        /// <remarks/>
+        public void ClearAllPublicContentDmxAsync(object userState) {
+            if ((this.ClearAllPublicContentDmxOperationCompleted == null)) {
+                this.ClearAllPublicContentDmxOperationCompleted = new System.Threading.SendOrPostCallback(this.OnClearAllPublicContentDmxOperationCompleted);
+            }
+            this.InvokeAsync("ClearAllPublicContentDmx", new object[0], this.ClearAllPublicContentDmxOperationCompleted, userState);
+        }
+        
+        private void OnClearAllPublicContentDmxOperationCompleted(object arg) {
+            if ((this.ClearAllPublicContentDmxCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.ClearAllPublicContentDmxCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/GetAllPublicContentDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string GetAllPublicContentDmx() {
+            object[] results = this.Invoke("GetAllPublicContentDmx", new object[0]);
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginGetAllPublicContentDmx(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("GetAllPublicContentDmx", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public string EndGetAllPublicContentDmx(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void GetAllPublicContentDmxAsync() {
+            this.GetAllPublicContentDmxAsync(null);
+        }
+        
+        /// <remarks/>
+        public void GetAllPublicContentDmxAsync(object userState) {
+            if ((this.GetAllPublicContentDmxOperationCompleted == null)) {
+                this.GetAllPublicContentDmxOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAllPublicContentDmxOperationCompleted);
+            }
+            this.InvokeAsync("GetAllPublicContentDmx", new object[0], this.GetAllPublicContentDmxOperationCompleted, userState);
+        }
+        
+        private void OnGetAllPublicContentDmxOperationCompleted(object arg) {
+            if ((this.GetAllPublicContentDmxCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.GetAllPublicContentDmxCompleted(this, new GetAllPublicContentDmxCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/SetAllPublicContentDmx", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void SetAllPublicContentDmx(string xml) {
+            this.Invoke("SetAllPublicContentDmx", new object[] {
+                        xml});
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginSetAllPublicContentDmx(string xml, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("SetAllPublicContentDmx", new object[] {
+                        xml}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public void EndSetAllPublicContentDmx(System.IAsyncResult asyncResult) {
+            this.EndInvoke(asyncResult);
+        }
+        
+        /// <remarks/>
+        public void SetAllPublicContentDmxAsync(string xml) {
+            this.SetAllPublicContentDmxAsync(xml, null);
+        }
+        
+        /// <remarks/>
+        public void SetAllPublicContentDmxAsync(string xml, object userState) {
+            if ((this.SetAllPublicContentDmxOperationCompleted == null)) {
+                this.SetAllPublicContentDmxOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetAllPublicContentDmxOperationCompleted);
+            }
+            this.InvokeAsync("SetAllPublicContentDmx", new object[] {
+                        xml}, this.SetAllPublicContentDmxOperationCompleted, userState);
+        }
+        
+        private void OnSetAllPublicContentDmxOperationCompleted(object arg) {
+            if ((this.SetAllPublicContentDmxCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.SetAllPublicContentDmxCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valvinix.com/Valvinix.DL2.Management.Services/IsAnyPublicContentLocked", RequestNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", ResponseNamespace="http://valvinix.com/Valvinix.DL2.Management.Services/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string IsAnyPublicContentLocked() {
+            object[] results = this.Invoke("IsAnyPublicContentLocked", new object[0]);
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginIsAnyPublicContentLocked(System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("IsAnyPublicContentLocked", new object[0], callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public string EndIsAnyPublicContentLocked(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        public void IsAnyPublicContentLockedAsync() {
+            this.IsAnyPublicContentLockedAsync(null);
+        }
+        
+        /// <remarks/>
+        public void IsAnyPublicContentLockedAsync(object userState) {
+            if ((this.IsAnyPublicContentLockedOperationCompleted == null)) {
+                this.IsAnyPublicContentLockedOperationCompleted = new System.Threading.SendOrPostCallback(this.OnIsAnyPublicContentLockedOperationCompleted);
+            }
+            this.InvokeAsync("IsAnyPublicContentLocked", new object[0], this.IsAnyPublicContentLockedOperationCompleted, userState);
+        }
+        
+        private void OnIsAnyPublicContentLockedOperationCompleted(object arg) {
+            if ((this.IsAnyPublicContentLockedCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.IsAnyPublicContentLockedCompleted(this, new IsAnyPublicContentLockedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
+        }
+        
     }
 }

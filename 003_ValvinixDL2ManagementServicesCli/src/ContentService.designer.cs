@@ -4,12 +4,6 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
     using System.Web.Services.Protocols;
     using System.ComponentModel;
     
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="ContentServiceSoap", Namespace="http://services.example/Valvinix.DL2.Management.Services/")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(FileSystemEntryData))]
     public partial class ContentService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>
@@ -89,5 +83,26 @@ namespace Valvinix.DL2.Management.Services.Client.ContentService {
         
         /// <remarks/>
         public event ScrubAllPublicObjectDmxCompletedEventHandler ScrubAllPublicObjectDmxCompleted;
+            /// <remarks/>
+        public event ClearAllPublicFileDmxCompletedEventHandler ClearAllPublicFileDmxCompleted;
+        
+        /// <remarks/>
+        public event DeleteAllPublicContentCompletedEventHandler DeleteAllPublicContentCompleted;
+        
+        /// <remarks/>
+        public event ScrubAllPublicContentDmxCompletedEventHandler ScrubAllPublicContentDmxCompleted;
+        
+        /// <remarks/>
+        public event ClearAllPublicContentDmxCompletedEventHandler ClearAllPublicContentDmxCompleted;
+        
+        /// <remarks/>
+        public event GetAllPublicContentDmxCompletedEventHandler GetAllPublicContentDmxCompleted;
+        
+        /// <remarks/>
+        public event SetAllPublicContentDmxCompletedEventHandler SetAllPublicContentDmxCompleted;
+        
+        /// <remarks/>
+        public event IsAnyPublicContentLockedCompletedEventHandler IsAnyPublicContentLockedCompleted;
+        
     }
 }

@@ -1,4 +1,4 @@
-namespace Valvinix.DL2.Management.Tools
+namespace Valvinix.DL2.Management.Services.Client.ConfigurationService
 {
     public class ConfigurationData
     {

@@ -5,7 +5,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using Valvinix.DL2.Tools;
-using Valvinix.DL2.Tools.FileTool;
 
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using Valvinix.DL2.Tools;
 
-namespace Valvinix.DL2.Management.Tools
+namespace Valvinix.DL2.Management.Services.Client.ContentService
 {
 	/// <summary>
 	/// Marked Serializable so entries can be serialized together with their FileSystemEntryData

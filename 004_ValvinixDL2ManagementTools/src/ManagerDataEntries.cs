@@ -1,7 +1,7 @@
 using System;
 
 
-namespace Valvinix.DL2.Management.Tools
+namespace Valvinix.DL2.Management.Services.Client.ContentService
 {
    #region public  class FixtureData
    [ Serializable ]
@@ -24,6 +24,8 @@ namespace Valvinix.DL2.Management.Tools
 		string  objectFileFilterDesc;
 		string  string1;
 		string	string2;
+		string  publicObjectShare;
+		int     connectionAttempts;
 		#endregion
 
 		
@@ -123,6 +125,21 @@ namespace Valvinix.DL2.Management.Tools
 		{
 			get {return string2;}
 			set{ string2 = value;}
+		}
+
+		public string PublicObjectShare
+		{
+			get {return publicObjectShare;}
+			set{ publicObjectShare = value;}
+		}
+
+		/// <summary>
+		/// How often the client has tried to reach this server since it last answered.
+		/// </summary>
+		public int ConnectionAttempts
+		{
+			get {return connectionAttempts;}
+			set{ connectionAttempts = value;}
 		}
 
 		
