@@ -106,7 +106,7 @@ namespace Valvinix.DL2.Management.Tools
 		{
 			get
 			{
-				return(8008);
+				return(Config.Instance().GetConfigInt("mainPerformance.ServerPort", 8008));
 			}
 		}
 
@@ -114,7 +114,7 @@ namespace Valvinix.DL2.Management.Tools
 		{
 			get
 			{
-				return( IPAddress.Parse("230.0.0.1"));
+				return( IPAddress.Parse(Config.Instance().GetConfigString("mainPerformance.MulticastGroupAddress", "230.0.0.1")));
 			}
 		}//end of method GroupAddress
 		

@@ -116,13 +116,13 @@ namespace Valvinix.DL2.Management.Tools
 		/// Where to send the Multicast message?
 		protected override IPAddress GroupAddress
 		{
-			get { return IPAddress.Parse("230.0.0.1"); }
+			get { return IPAddress.Parse(Config.Instance().GetConfigString("mainPerformance.MulticastGroupAddress", "230.0.0.1")); }
 		}
 
 		/// Port number
 		protected override int ServerPort
 		{
-			get { return 8008; }
+			get { return Config.Instance().GetConfigInt("mainPerformance.ServerPort", 8008); }
 		}
 
 		protected override int NotificationInterval
