@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Server.Source;
 using Valvinix.DL2.Management.Services.Client;
+using Valvinix.DL2.Management.Services.Client.ContentService;
 using Valvinix.DL2.Management.Tools;
 using Valvinix.DL2.Tools;
 

@@ -496,8 +496,8 @@ namespace Valvinix.DL2.Management.Server
 					this.rightPanel.Controls.Add (this.allConfigurationContentControl);
 
 					// The test menu is removed unless configuration turns it on; it is off by
-					// default.
-					if (!Config.Instance ().GetConfigBool ("MainForm.MainMenu.TestMenuItem.Visible", false))
+					// default. Under Mono, Remove throws for an item that the menu doesn't hold.
+					if (!Config.Instance ().GetConfigBool ("MainForm.MainMenu.TestMenuItem.Visible", false) && this.Menu.MenuItems.Contains (this.testMenuItem))
 					{ this.Menu.MenuItems.Remove (this.testMenuItem);}
 
 					this.Text = "eMotion Content Management Application";

@@ -16,11 +16,33 @@ namespace Valvinix.DL2.Tools
 		}
 
 		/// <summary>
+		/// Joins the group on the given local interface address. A group the socket can't join
+		/// (such as a unicast address) is a SocketException, as on Windows; Mono reports it as an
+		/// ArgumentException.
+		/// </summary>
+		public new void JoinMulticastGroup(IPAddress multicastAddr, IPAddress localAddress)
+		{
+			SetMembership(SocketOptionName.AddMembership, multicastAddr, localAddress);
+		}
+
+		/// <summary>
 		/// Leaves the group on the given local interface address.
 		/// </summary>
 		public void DropMulticastGroup(IPAddress multicastAddr, IPAddress localAddress)
 		{
-			Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.DropMembership, new MulticastOption(multicastAddr, localAddress));
+			SetMembership(SocketOptionName.DropMembership, multicastAddr, localAddress);
+		}
+
+		private void SetMembership(SocketOptionName membership, IPAddress multicastAddr, IPAddress localAddress)
+		{
+			try
+			{
+				Client.SetSocketOption(SocketOptionLevel.IP, membership, new MulticastOption(multicastAddr, localAddress));
+			}
+			catch (System.ArgumentException)
+			{
+				throw new SocketException((int)SocketError.InvalidArgument);
+			}
 		}
 	}
 }

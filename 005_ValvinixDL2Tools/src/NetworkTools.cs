@@ -29,28 +29,19 @@ namespace Valvinix.DL2.Tools
 		}
 
 		/// <summary>
-		/// The IPv4 address that this host's name stands for; else the first IPv4 address of an
-		/// adapter that is up; else loopback.
+		/// This machine's address: the one the setting Network.LocalIpAddress names, else the first
+		/// IPv4 address of an adapter that is up (loopback last).
 		/// </summary>
 		public static IPAddress LocalIpAddress
 		{
 			get
 			{
-				try
-				{
-					foreach (IPAddress address in Dns.GetHostAddresses(Dns.GetHostName()))
-					{
-						if (address.AddressFamily == AddressFamily.InterNetwork)
-							return address;
-					}
-				}
-				catch (SocketException ex)
-				{
-					MemoryLogger.LogWriteException(ex);
-				}
+				IPAddress address;
+				if (IPAddress.TryParse(Config.Instance().GetConfigString("Network.LocalIpAddress", ""), out address))
+					return address;
 				foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
 				{
-					if (adapter.OperationalStatus != OperationalStatus.Up)
+					if (adapter.OperationalStatus != OperationalStatus.Up || adapter.NetworkInterfaceType == NetworkInterfaceType.Loopback)
 						continue;
 					foreach (UnicastIPAddressInformation unicast in adapter.GetIPProperties().UnicastAddresses)
 					{

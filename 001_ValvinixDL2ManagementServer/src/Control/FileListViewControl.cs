@@ -2,7 +2,6 @@ using System;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Services.Client.ContentService;
-using Valvinix.DL2.Management.Server.ContentManagementService;
 using System.Drawing;
 using Valvinix.DL2.Management.Server.Dialog;
 using System.Net;
@@ -204,13 +203,13 @@ namespace Valvinix.DL2.Management.Server.Control {
         /// </summary>
         protected override bool IsPublic {
             get {
-                return folderData.AccessType == AccessType.PUBLIC;
+                return folderData.AccessType == AccessType.Public;
             }
         }
 
         protected override bool IsPrivate {
             get {
-                return folderData.AccessType == AccessType.PRIVATE;
+                return folderData.AccessType == AccessType.Private;
             }
         }
 
@@ -341,15 +340,15 @@ namespace Valvinix.DL2.Management.Server.Control {
                     FileData fileData = item.Tag as FileData;
                     if (fileData != null) {
 
-                        // Stays null when AccessType is neither PRIVATE nor PUBLIC or the call
+                        // Stays null when AccessType is neither Private nor Public or the call
                         // throws a WebException, and then no dialog is shown.
                         MpegIssue[] issues = null;
                         ContentService fileContentService = Services.GetContentService(fileData.IpAddress);
                         try {
-                            if (this.AccessType == AccessType.PRIVATE) {
+                            if (this.AccessType == AccessType.Private) {
                                 issues = fileContentService.GetPrivateFileIssues(fileData.Folder, fileData.Name);
                             }
-                            if (this.AccessType == AccessType.PUBLIC) {
+                            if (this.AccessType == AccessType.Public) {
                                 issues = fileContentService.GetPublicFileIssues(fileData.Folder, fileData.Name);
                             }
 

@@ -480,8 +480,9 @@ namespace Valvinix.DL2.Management.Server.Control
                 return false;
             }
 
-            // Filter out all controls and formats we can't handle
-            if(!data.GetDataPresent(DataFormats.FileDrop, true))
+            // Filter out all controls and formats we can't handle; under Mono an empty clipboard
+            // gives no data object at all.
+            if(data == null || !data.GetDataPresent(DataFormats.FileDrop, true))
             {
                 return false;
             }
@@ -670,7 +671,7 @@ namespace Valvinix.DL2.Management.Server.Control
             }
         }
 
-        public void ShowContextMenu(Control parentWindow, Point location)
+        public void ShowContextMenu(System.Windows.Forms.Control parentWindow, Point location)
         {
             // Blocks while pumping messages until the refresh ends, so the menu is built from the
             // finished item list.

@@ -652,7 +652,7 @@ namespace Valvinix.DL2.Management.Server.Control
 			MenuAction action = () =>
 			{
 				ConfigurationService configurationService =
-					Management.Services.GetConfigurationService(fixtureToIdentify.IpAddress);
+					Services.GetConfigurationService(fixtureToIdentify.IpAddress);
 				// Identification is triggered by writing "On" to the server's Menu\Identify
 				// configuration key.
 				configurationService.SetConfiguration("Menu\\Identify", "On");

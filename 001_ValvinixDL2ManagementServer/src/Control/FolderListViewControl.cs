@@ -442,7 +442,8 @@ namespace Valvinix.DL2.Management.Server.Control
         protected static bool CanDrop(IDataObject data)
         {
             // The second argument also accepts data that can be converted to the file-drop format.
-            return (data.GetDataPresent(DataFormats.FileDrop, true));
+            // Under Mono an empty clipboard gives no data object at all.
+            return (data != null && data.GetDataPresent(DataFormats.FileDrop, true));
         }
 
         protected virtual void Drop(IDataObject data)
@@ -602,7 +603,7 @@ namespace Valvinix.DL2.Management.Server.Control
             }
         }
 
-        public void ShowContextMenu(Control parentWindow, Point location)
+        public void ShowContextMenu(System.Windows.Forms.Control parentWindow, Point location)
         {
             // Blocks with a message pump until a running refresh ends, so the menu is built
             // against the completed list.

@@ -6,8 +6,6 @@ using System.Web.Services.Protocols;
 using Valvinix.DL2.Management.Services.Client;
 using Valvinix.DL2.Management.Server.Nodes;
 using Valvinix.DL2.Management.Tools.Common;
-using Valvinix.DL2.Management.Tools.Server;
-using Valvinix.DL2.Management.Tools.SQL;
 using Valvinix.DL2.Tools;
 
 namespace Valvinix.DL2.Management.Server.Control

@@ -7,13 +7,11 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using Valvinix.DL2.Management.Server.Dialog;
-using Valvinix.DL2.Management.Server.Services.TokenStoreService;
 using Valvinix.DL2.Management.Services.Client;
 using Valvinix.DL2.Management.Services.Client.ContentService;
 using Valvinix.DL2.Management.Tools;
 using Valvinix.DL2.Management.Tools.Common;
 using Valvinix.DL2.Tools;
-using Valvinix.DL2.Management.Server.Dialog.Properties;
 
 namespace Valvinix.DL2.Management.Server.Control
 {

@@ -9,7 +9,7 @@ namespace Valvinix.DL2.Management.Server.Control
 	/// Routes folder operations to a server's content service, addressed by IP. Changes always
 	/// target public folders, whatever access the caller has.
 	/// </summary>
-	internal class RemoteFolderProxy : IFileSystemFolderProxy
+	internal class RemoteFolderProxy : IFileSystemFolderProxy, IDmxSetter
 	{
 		#region IFileSystemFolderProxy Members
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Tools;
 using Valvinix.DL2.Management.Services.Client;
-using Valvinix.DL2.Management.Server.Properties;
 
 namespace Valvinix.DL2.Management.Server.Dialog
 {

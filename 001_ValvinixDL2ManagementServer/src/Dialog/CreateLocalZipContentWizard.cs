@@ -65,7 +65,7 @@ namespace Valvinix.DL2.Management.Server.Dialog
 		{
             Config config = Valvinix.DL2.Tools.Config.Instance();
 
-            ConfigurationModel model = ConfigurationSystem.Model;
+            string model = ConfigurationSystem.Model;
             minUserContentFolder = 2;
 
 			InitializeComponent();

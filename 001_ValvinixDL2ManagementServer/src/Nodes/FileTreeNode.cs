@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Server.Control;
-using Valvinix.DL2.Management.Services.Client;
+using ContentService = Valvinix.DL2.Management.Services.Client.ContentService;
 
 namespace Valvinix.DL2.Management.Server.Nodes
 {
@@ -53,7 +53,7 @@ namespace Valvinix.DL2.Management.Server.Nodes
 		}
         
 		/// <summary>
-		/// Private folders report ThisFixtureOnly, public ones AnyFixture.
+		/// Private folders report Private, public ones Public.
 		/// </summary>
 		protected abstract ContentService.AccessType NodeAccessType { get; }
 

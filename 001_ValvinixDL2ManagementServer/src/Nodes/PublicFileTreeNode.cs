@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Server.Control;
 using Valvinix.DL2.Management.Server.Utility;
-using Valvinix.DL2.Management.Services.Client;
+using ContentService = Valvinix.DL2.Management.Services.Client.ContentService;
 
 namespace Valvinix.DL2.Management.Server.Nodes
 {
@@ -47,7 +47,7 @@ namespace Valvinix.DL2.Management.Server.Nodes
 		{
 			get
 			{
-				return ContentService.AccessType.AnyFixture;
+				return ContentService.AccessType.Public;
 			}
 		}
 	}

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Server.Control;
-using Valvinix.DL2.Management.Services.Client;
+using ContentService = Valvinix.DL2.Management.Services.Client.ContentService;
 
 namespace Valvinix.DL2.Management.Server.Nodes
 {
@@ -75,7 +75,7 @@ namespace Valvinix.DL2.Management.Server.Nodes
 		{
 			get
 			{
-				return ContentService.AccessType.AnyFixture;
+				return ContentService.AccessType.Public;
 
 			}
 		}

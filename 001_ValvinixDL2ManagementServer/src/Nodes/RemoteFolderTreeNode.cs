@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Server.Control;
-using Valvinix.DL2.Management.Services.Client;
+using ContentService = Valvinix.DL2.Management.Services.Client.ContentService;
 
 namespace Valvinix.DL2.Management.Server.Nodes
 {

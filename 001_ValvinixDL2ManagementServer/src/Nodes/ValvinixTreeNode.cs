@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Valvinix.DL2.Management.Services.Client;
+using ContentService = Valvinix.DL2.Management.Services.Client.ContentService;
 using Valvinix.DL2.Management.Server.Control;
 
 namespace Valvinix.DL2.Management.Server.Nodes
