@@ -663,8 +663,8 @@ namespace Valvinix.DL2.Management.Server
 				}
 			}
 
-			//add the new one!
-			this.Menu.MenuItems.Add(menuToAdd);
+			//add the new one! It is inserted after File (Mono's Index setter doesn't move an item).
+			this.Menu.MenuItems.Add(1, menuToAdd);
 			// Indexes are reassigned after adding so the context menu always sits between File and
 			// Help, with the test item last.
 			this.fileMenuItem.Index = 0;

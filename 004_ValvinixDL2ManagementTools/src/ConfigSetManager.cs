@@ -91,7 +91,9 @@ namespace Valvinix.DL2.Management.Tools
                 {
                     string[] keyElements = SplitConfigSetKey(configSetKey);
 
-                    using (Microsoft.Win32.RegistryKey mantraKey = mainKey.CreateSubKey(keyElements[0]))
+                    // Opened from the root on each use: under Mono, closing any other handle of the
+                    // main key (HardwareConfigSetProvider does) marks mainKey as deleted.
+                    using (Microsoft.Win32.RegistryKey mantraKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Valvinix\\Configuration\\" + keyElements[0]))
                     {
                         mantraKey.SetValue( keyElements[1], configSetValue);
                     }
@@ -112,7 +114,7 @@ namespace Valvinix.DL2.Management.Tools
                     {
                         string[] keyElements = SplitConfigSetKey(configSetKey);
 
-                        using (Microsoft.Win32.RegistryKey mantraKey = mainKey.CreateSubKey(keyElements[0]))
+                        using (Microsoft.Win32.RegistryKey mantraKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Valvinix\\Configuration\\" + keyElements[0]))
                         {
                             retVal = mantraKey.GetValue(keyElements[1]) as String;
                         }
@@ -183,7 +185,16 @@ namespace Valvinix.DL2.Management.Tools
 
         public void SetValue(string configSetKey, string configSetValue)
         {
-            dataStore.Store(configSetKey, configSetValue);
+            // The store is written under the mutex that GetValue reads it under.
+            mutex.WaitOne();
+            try
+            {
+                dataStore.Store(configSetKey, configSetValue);
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
             notificationsQueue.AddNotification(new ConfigSet(configSetKey, configSetValue));
         }
 

@@ -258,10 +258,10 @@ namespace Valvinix.DL2.Management.Tools
                 Regex fileRegex = new Regex(this.publicFolder + @"/(?<folder>.*?)/(?<file>.*)");
                 string folderName = Valvinix.DL2.Tools.RegexTools.GetGroupItem(fileName, fileRegex, "folder", "");
                 string fileNameFromArchive = Valvinix.DL2.Tools.RegexTools.GetGroupItem(fileName, fileRegex, "file", "");
-                // The archive uses forward slashes, while the output path is built with
-                // backslashes under the configured content root.
-                outputFile = string.Format(@"{0}\{1}\{2}\{3}", this.contentRootPath, this.publicFolder, folderName, fileNameFromArchive);
-                string directoryPath = string.Format(@"{0}\{1}\{2}", this.contentRootPath, this.publicFolder, folderName);
+                // The archive uses forward slashes, while the output path is built with the
+                // system's separator under the configured content root.
+                outputFile = Path.Combine(this.contentRootPath, this.publicFolder, folderName, fileNameFromArchive);
+                string directoryPath = Path.Combine(this.contentRootPath, this.publicFolder, folderName);
 
                 MemoryLogger.LogWriteVerboseInfo(outputFile, LOG_FILTER);                        
                 MemoryLogger.LogWriteVerboseInfo(directoryPath, LOG_FILTER);                
@@ -303,11 +303,11 @@ namespace Valvinix.DL2.Management.Tools
             // Trailing separators are trimmed so both forms of the base compare equal.
             string basePath = Path.GetFullPath(Path.Combine(this.contentRootPath, this.publicFolder)).TrimEnd('\\', '/');
             string fullPath = Path.GetFullPath(path).TrimEnd('\\', '/');
-            // The base path plus a trailing backslash is required so that a sibling such as
+            // The base path plus a trailing separator is required so that a sibling such as
             // "PublicFolder2" is not accepted as lying inside "PublicFolder". The comparison
             // ignores case, as Windows paths do.
             return fullPath.Equals(basePath, StringComparison.OrdinalIgnoreCase)
-                || fullPath.StartsWith(basePath + "\\", StringComparison.OrdinalIgnoreCase);
+                || fullPath.StartsWith(basePath + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
         }
         #endregion
 

@@ -213,9 +213,9 @@ namespace Valvinix.DL2.Management.Tools
             }
             this.graphicsEngine = graphicsEngine;
             configSetManager = ConfigSetManagerClient.GetConfigSetManager();
-            // Registers this object for config set change notifications, so Notify may be called
-            // from then on.
-            configSetManager.RegisterConfigSetChangeNotificationClient(this);
+            // This object watches no keys (GetConfigSetKeysToWatch), so it is not registered for
+            // notifications: under Mono, handing a well-known singleton to another remote object
+            // unregisters it ("No receiver for uri /ContentManager.rem").
         }
 
 

@@ -1354,7 +1354,7 @@ namespace Valvinix.DL2.Management.Tools
 				throw new Exception(tmpStr);
 			} catch (Exception e) {
 				MemoryLogger.LogWriteException(e);
-				throw new Exception(String.Format("Error deleting file. {0}", e.Message));
+				throw new Exception(String.Format("Error renaming file. {0}", e.Message));
 			}
 		}
 

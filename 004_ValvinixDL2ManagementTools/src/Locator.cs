@@ -245,9 +245,9 @@ namespace Valvinix.DL2.Management.Tools
                 }
                 catch (SocketException sex) 
                 {
-                    // 10004 is the WSACancelBlockingCall case named in the log. The client is
-                    // rebuilt and receiving resumes straight away.
-                    if (sex.ErrorCode == 10004)
+                    // 10004 is the WSACancelBlockingCall case named in the log. Unless Stop closed
+                    // the client, it is rebuilt and receiving resumes straight away.
+                    if (sex.ErrorCode == 10004 && bReceive)
                     {
                         MemoryLogger.LogWriteError(String.Format("eMotion Locator receive thread caught a WSACancelBlockingCall, restarting UDP client"));
 

@@ -270,7 +270,7 @@ namespace Valvinix.DL2.Management.Tools
             catch (Exception exc)
             {
                 MemoryLogger.LogWriteException(exc);
-                throw exc;
+                return false;
             }
         }
 	}

@@ -32,8 +32,7 @@ namespace Valvinix.DL2.Tools
                 // Strips a trailing build output folder so a run from the project's bin folder
                 // resolves to the project folder, e.g. C:\App\bin\Debug becomes C:\App. The $
                 // anchors each match to the end of the path only.
-                string path = Application.ExecutablePath;
-                path = Path.GetDirectoryName(path);
+                string path = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
                 path = Regex.Replace(path,@"\\bin\\Release$","");
                 path = Regex.Replace(path,@"\\bin\\Debug$","");
                 return path;
