@@ -7,14 +7,15 @@ using Xunit;
 namespace Valvinix.DL2.Tests
 {
 	/// <summary>
-	/// Starts the fixture stand-in (stubs/fixture/start.sh, a DL2 media server on 127.0.0.1) in a
-	/// fresh folder of its own for a test class, on the ports of tests/Config.xml, and stops it
-	/// afterwards. The classes that use it belong to the "Discovery" collection, so their servers
-	/// and the other tests' locators never run at the same time.
+	/// Starts the fixture stand-in (stubs/fixture/start.sh, a DL2 media server) in a fresh folder
+	/// of its own for a test class, at 127.0.0.2 (so that a fixture started by hand at 127.0.0.1
+	/// keeps its shares), on the ports of tests/Config.xml, and stops it afterwards. The classes
+	/// that use it belong to the "Discovery" collection, so their servers and the other tests'
+	/// locators never run at the same time.
 	/// </summary>
 	public sealed class StandInFixture : IDisposable
 	{
-		public const string Address = "127.0.0.1";
+		public const string Address = "127.0.0.2";
 		public readonly string Folder = "/tmp/dl2-tests-fixture";
 
 		public StandInFixture()
@@ -40,6 +41,7 @@ namespace Valvinix.DL2.Tests
 			startInfo.RedirectStandardOutput = true;
 			startInfo.RedirectStandardError = true;
 			startInfo.EnvironmentVariables["FIXTURE_FOLDER"] = Folder;
+			startInfo.EnvironmentVariables["FIXTURE_ADDRESS"] = Address;
 			startInfo.EnvironmentVariables["FIXTURE_PORT"] = Config.Instance().GetConfigInt("WebServer.Port", 80).ToString();
 			startInfo.EnvironmentVariables["DISCOVERY_PORT"] = Config.Instance().GetConfigInt("mainDiscovery.ServerPort", 5000).ToString();
 			startInfo.EnvironmentVariables["DISCOVERY_INTERVAL"] = "1000";
