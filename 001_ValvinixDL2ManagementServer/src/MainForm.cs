@@ -642,6 +642,10 @@ namespace Valvinix.DL2.Management.Server
 			{
 				MessageBox.Show("An instance of " + "CD/DVD Burner" + " is currently running - Cannot launch multiple instances!", "Error");
 			}
+			// Mono: a named mutex closed while still owned stays owned, and the next launch would
+			// be refused, so the owner releases it first.
+			if (isNew)
+				singleInstanceMutex.ReleaseMutex();
 			singleInstanceMutex.Close();
 		}
 

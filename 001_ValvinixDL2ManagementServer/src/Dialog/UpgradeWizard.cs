@@ -520,7 +520,9 @@ namespace Valvinix.DL2.Management.Server.Dialog
                     // now, if we have BDL320 file, we remove the eMotion Fixtures from the listView,
                     // and if we have an eMotion Dataserver, we remove the BDL 320 Fixtures from the listView
                     // - we do not remove any of the BDL 3xx or D4 or Pharos, since they all have the same software version
-                    foreach (ListViewItem item in listView.Items)
+                    // Mono: removing an item while enumerating listView.Items skips the next item, so
+                    // the loop walks a copy of the list.
+                    foreach (ListViewItem item in new System.Collections.ArrayList(listView.Items))
                     {
                         FixtureData fixtureData = item.Tag as FixtureData;
                         // Only the exact model string "eMotion" counts as eMotion. Every other
