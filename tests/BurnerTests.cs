@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DiscUtils.Iso9660;
@@ -11,6 +12,7 @@ using Xunit;
 
 namespace Valvinix.DL2.Tests
 {
+	[Collection("Discovery")]
 	public class BurnerTests
 	{
 		// The drive's disc is this image (tests/Config.xml names its folder).
@@ -43,7 +45,8 @@ namespace Valvinix.DL2.Tests
 			{
 				timer.Tick += (s, e) =>
 				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
+					// Only message boxes: forms that other tests of the collection left open are not ours.
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
 					{
 						captions.Add(box.Text);
 						box.Close();
@@ -160,6 +163,57 @@ namespace Valvinix.DL2.Tests
 				Assert.True(engine.CheckDeviceBlank());
 			}
 			File.Delete(large);
+		}
+
+		/// <summary>
+		/// The wizard as File › Burn CD/DVD opens it: a folder burnt page by page, then the wizard
+		/// opened again from the menu erases the disc.
+		/// </summary>
+		[Fact]
+		public void TheWizardFromTheMenuBurnsAChosenFolderAndOpensAgainToEraseTheDisc()
+		{
+			File.Delete(DiscImage);
+			string folder = MakeFolder("dl2-tests-burn-wizard");
+			using (UiThread ui = new UiThread(() => new MainForm()))
+			{
+				MethodInfo menu = typeof(MainForm).GetMethod("burnCDDVDMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+				ui.Form.BeginInvoke(new MethodInvoker(() => menu.Invoke(ui.Form, new object[] { null, EventArgs.Empty })));
+				var wizard = (CDDVDBurnerWizard)Ui.WaitForForm(f => f is CDDVDBurnerWizard, "the burner wizard");
+				Ui.Press(wizard, wizard.Footer2Button);
+				Ui.On(wizard, () => Ui.Field<FolderBrowserDialog>(wizard, "folderBrowserDialog").SelectedPath = folder);
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "addDirButton"));
+				Ui.AnswerFileDialog(null);
+				// The same folder again would put its paths on the disc twice.
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "addDirButton"));
+				Ui.AnswerFileDialog(null);
+				Assert.Equal("Node with this name already exists!", Ui.AnswerMessageBox());
+				Assert.Equal(new[] { "dl2-tests-burn-wizard" }, Ui.On(wizard, () => Ui.Field<TreeView>(wizard, "filesTreeView").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+				Ui.Press(wizard, wizard.Footer2Button);
+				Ui.WaitUntil(() => Ui.On(wizard, () => wizard.Footer2ButtonText) == "Burn", "the burn page");
+				Ui.Press(wizard, wizard.Footer2Button);
+				Ui.WaitUntil(() => Ui.On(wizard, () => wizard.Footer2ButtonText == "Finish" && wizard.Footer2Button.Enabled), "the burn");
+				Assert.Equal("Ready!", Ui.On(wizard, () => Ui.Field<ListBox>(wizard, "statusListBox").Items.Cast<string>().Last()));
+				Ui.Press(wizard, wizard.Footer2Button);
+				Ui.WaitUntil(() => Ui.IsClosed(wizard), "the wizard to close");
+				using (FileStream iso = File.OpenRead(DiscImage))
+				{
+					Assert.Equal("second", new StreamReader(new CDReader(iso, true).OpenFile(@"dl2-tests-burn-wizard\sub\b.txt", FileMode.Open)).ReadToEnd());
+				}
+
+				// Opened again once the first has closed; its Erase empties the disc.
+				ui.Form.BeginInvoke(new MethodInvoker(() => menu.Invoke(ui.Form, new object[] { null, EventArgs.Empty })));
+				wizard = (CDDVDBurnerWizard)Ui.WaitForForm(f => f is CDDVDBurnerWizard, "the burner wizard again");
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "eraseButton"));
+				var erase = (CDDVDEraseDialog)Ui.WaitForForm(f => f is CDDVDEraseDialog, "the erase dialog");
+				Ui.Press(erase, Ui.Field<Button>(erase, "eraseOKButton"));
+				Button close = Ui.Field<Button>(erase, "eraseCancelButton");
+				Ui.WaitUntil(() => Ui.On(erase, () => close.Text) == "Close", "the erase");
+				Ui.Press(erase, close);
+				Ui.WaitUntil(() => Ui.IsClosed(erase), "the erase dialog to close");
+				Ui.Press(wizard, wizard.Footer1Button);
+				Ui.WaitUntil(() => Ui.IsClosed(wizard), "the wizard to close");
+			}
+			Assert.False(File.Exists(DiscImage));
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -36,11 +37,13 @@ namespace Valvinix.DL2.Tests
 
 		public ServerHost()
 		{
-			if (Directory.Exists(Root))
-				Directory.Delete(Root, true);
-			// ContentManager's constructor lists its fixed public root, relative to the working folder.
-			foreach (string folder in new[] { "content/PublicFolder", "content/PrivateFolder", "upgrade", "thumbs", @"cwd/c:\DigitalLight\ContentRoot\PublicFolder" })
-				Directory.CreateDirectory(Path.Combine(Root, folder));
+			// rm, not Directory.Delete: MONO_IOMAP would map the names like Windows paths in it.
+			Process.Start("rm", "-rf " + Root).WaitForExit();
+			// ContentManager's constructor lists its fixed roots, relative to the working folder. mkdir
+			// makes them under these very names: MONO_IOMAP would map Directory.CreateDirectory's.
+			foreach (string folder in new[] { "content/PublicFolder", "content/PrivateFolder", "upgrade", "thumbs", @"cwd/c:\DigitalLight\ContentRoot\PublicFolder",
+				@"cwd/c:\DigitalLight\ContentRoot\PrivateFolder", @"cwd/c:\DigitalLight\ContentRoot\PrivateObject", @"cwd/c:\DigitalLight\ContentRoot\PrivateIris" })
+				Process.Start("mkdir", "-p \"" + Path.Combine(Root, folder) + "\"").WaitForExit();
 			// WMI is missing under Mono, so the hardware values are seeded where their provider keeps
 			// them; the private categories exist, so no registry template is read.
 			foreach (string value in new[] { "CPU", "HardDrive", "Motherboard" })
@@ -76,7 +79,7 @@ namespace Valvinix.DL2.Tests
 			ChannelServices.UnregisterChannel(ChannelServices.RegisteredChannels.Single(c => c.ChannelName == "ipc"));
 			Registry.LocalMachine.DeleteSubKeyTree(@"Software\Valvinix\Tests", false);
 			Registry.LocalMachine.DeleteSubKeyTree(SettingsKey + @"\Tests", false);
-			Directory.Delete(Root, true);
+			Process.Start("rm", "-rf " + Root).WaitForExit();
 		}
 	}
 

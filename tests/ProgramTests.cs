@@ -32,6 +32,8 @@ namespace Valvinix.DL2.Tests
 				Application.Run(Form);
 			});
 			thread.SetApartmentState(ApartmentState.STA);
+			// A dialog left open by a failed test does not keep the test host alive.
+			thread.IsBackground = true;
 			thread.Start();
 			Assert.True(shown.WaitOne(30000), "the form did not open");
 		}

@@ -16,12 +16,23 @@ namespace Valvinix.DL2.Tests
 	public sealed class StandInFixture : IDisposable
 	{
 		public const string Address = "127.0.0.2";
-		public readonly string Folder = "/tmp/dl2-tests-fixture";
+		public readonly string Folder;
+		public readonly string ServerAddress;
 
-		public StandInFixture()
+		public StandInFixture() : this(Address, "/tmp/dl2-tests-fixture")
 		{
-			if (Directory.Exists(Folder))
-				Directory.Delete(Folder, true);
+		}
+
+		/// <summary>
+		/// A server at another loopback address, in a folder of its own.
+		/// </summary>
+		internal StandInFixture(string address, string folder)
+		{
+			ServerAddress = address;
+			Folder = folder;
+			// rm, not Directory.Delete: the folder holds links named like Windows paths, which
+			// MONO_IOMAP would map while deleting.
+			Process.Start("rm", "-rf " + Folder).WaitForExit();
 			Run("start");
 		}
 
@@ -41,7 +52,7 @@ namespace Valvinix.DL2.Tests
 			startInfo.RedirectStandardOutput = true;
 			startInfo.RedirectStandardError = true;
 			startInfo.EnvironmentVariables["FIXTURE_FOLDER"] = Folder;
-			startInfo.EnvironmentVariables["FIXTURE_ADDRESS"] = Address;
+			startInfo.EnvironmentVariables["FIXTURE_ADDRESS"] = ServerAddress;
 			startInfo.EnvironmentVariables["FIXTURE_PORT"] = Config.Instance().GetConfigInt("WebServer.Port", 80).ToString();
 			startInfo.EnvironmentVariables["DISCOVERY_PORT"] = Config.Instance().GetConfigInt("mainDiscovery.ServerPort", 5000).ToString();
 			startInfo.EnvironmentVariables["DISCOVERY_INTERVAL"] = "1000";

@@ -1,0 +1,542 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using ICSharpCode.SharpZipLib.Zip;
+using Valvinix.DL2.Management.Server;
+using Valvinix.DL2.Management.Server.Control;
+using Valvinix.DL2.Management.Server.Dialog;
+using Valvinix.DL2.Management.Services.Client.ContentService;
+using Xunit;
+
+namespace Valvinix.DL2.Tests
+{
+	/// <summary>
+	/// Shows a dialog of the program with ShowDialog on a thread of its own, as the program opens
+	/// it, and acts on it like a user: buttons, message boxes and Mono's file dialogs.
+	/// </summary>
+	internal sealed class DialogThread : IDisposable
+	{
+		private readonly Thread thread;
+		private readonly ManualResetEvent ended = new ManualResetEvent(false);
+		public BaseDialog Dialog;
+
+		public DialogThread(Func<BaseDialog> create)
+		{
+			var shown = new ManualResetEvent(false);
+			thread = new Thread(() =>
+			{
+				Dialog = create();
+				Dialog.Shown += (s, e) => shown.Set();
+				Dialog.ShowDialog();
+				ended.Set();
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			// A dialog left open by a failed test does not keep the test host alive.
+			thread.IsBackground = true;
+			thread.Start();
+			Assert.True(shown.WaitOne(30000), "the dialog did not open");
+		}
+
+		/// <summary>
+		/// True once ShowDialog has returned (Finish, Close).
+		/// </summary>
+		public bool Ended()
+		{
+			return ended.WaitOne(30000);
+		}
+
+		public void Next()
+		{
+			Ui.Press(Dialog, Dialog.Footer2Button);
+		}
+
+		public void WaitForFinish()
+		{
+			Ui.WaitUntil(() => Ui.On(Dialog, () => Dialog.Footer2ButtonText == "Finish" && Dialog.Footer2Button.Enabled), "the last page");
+		}
+
+		public string Text(string field)
+		{
+			return Ui.On(Dialog, () => Ui.Field<Control>(Dialog, field).Text);
+		}
+
+		public void Dispose()
+		{
+			if (!ended.WaitOne(0))
+				Dialog.BeginInvoke(new MethodInvoker(Dialog.Close));
+			thread.Join(30000);
+		}
+	}
+
+	internal static class Ui
+	{
+		public static T On<T>(Control control, Func<T> function)
+		{
+			return (T)control.Invoke(function);
+		}
+
+		/// <summary>
+		/// Clicks a button without waiting, so that a box it opens can be answered.
+		/// </summary>
+		public static void Press(Control form, Button button)
+		{
+			form.BeginInvoke(new MethodInvoker(button.PerformClick));
+		}
+
+		public static void WaitUntil(Func<bool> condition, string what)
+		{
+			for (int i = 0; i < 600; i++)
+			{
+				if (condition())
+					return;
+				Thread.Sleep(100);
+			}
+			Assert.Fail("waited in vain for " + what);
+		}
+
+		public static T Field<T>(object owner, string name)
+		{
+			for (Type type = owner.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+				if (field != null)
+					return (T)field.GetValue(owner);
+			}
+			throw new MissingFieldException(owner.GetType().Name, name);
+		}
+
+		public static Form WaitForForm(Func<Form, bool> match, string what)
+		{
+			Form found = null;
+			WaitUntil(() =>
+			{
+				try
+				{
+					found = Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.Visible && match(f));
+				}
+				catch (InvalidOperationException)
+				{
+				}
+				return found != null;
+			}, what);
+			return found;
+		}
+
+		/// <summary>
+		/// A form that is closed has lost its window, or is hidden.
+		/// </summary>
+		public static bool IsClosed(Form form)
+		{
+			try
+			{
+				return form.IsDisposed || !form.IsHandleCreated || !On(form, () => form.Visible);
+			}
+			catch (InvalidOperationException)
+			{
+				return true;
+			}
+		}
+
+		private static void CloseBy(Form box, Button button)
+		{
+			box.Invoke(new MethodInvoker(button.PerformClick));
+			WaitUntil(() => IsClosed(box), "the box to close");
+		}
+
+		/// <summary>
+		/// Presses OK on the message box that is shown and returns its text.
+		/// </summary>
+		public static string AnswerMessageBox()
+		{
+			Form box = WaitForForm(f => f.GetType().Name == "MessageBoxForm", "a message box");
+			string text = Field<string>(box, "msgbox_text");
+			CloseBy(box, Field<Button[]>(box, "buttons").First(b => b != null && b.Text == "OK"));
+			return text;
+		}
+
+		/// <summary>
+		/// Types a path into the file dialog that is shown and presses Open, Save or OK.
+		/// </summary>
+		public static void AnswerFileDialog(string path)
+		{
+			Form dialog = WaitForForm(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", "a file dialog");
+			Button accept = On(dialog, () =>
+			{
+				List<System.Windows.Forms.Control> controls = UiThread.AllControls(dialog).ToList();
+				ComboBox name = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+				if (name != null)
+					name.Text = path;
+				return controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save" || b.Text == "OK");
+			});
+			CloseBy(dialog, accept);
+		}
+	}
+
+	/// <summary>
+	/// The wizards and dialogs of issue 9 through their own code, page by page, against two
+	/// fixture stand-ins: A (127.0.0.2, its seeded content is only read) and B (127.0.0.3, which
+	/// the jobs change).
+	/// </summary>
+	[Collection("Discovery")]
+	public class WizardTests : IClassFixture<WizardTests.Servers>
+	{
+		public sealed class Servers : IDisposable
+		{
+			public readonly StandInFixture A = new StandInFixture();
+			public readonly StandInFixture B = new StandInFixture("127.0.0.3", "/tmp/dl2-tests-fixture-b");
+
+			public void Dispose()
+			{
+				B.Dispose();
+				A.Dispose();
+			}
+		}
+
+		private readonly Servers servers;
+		private readonly FixtureData a;
+		private readonly FixtureData b;
+
+		public WizardTests(Servers servers)
+		{
+			this.servers = servers;
+			a = Fixture("Server A", servers.A);
+			b = Fixture("Server B", servers.B);
+		}
+
+		/// <summary>
+		/// What discovery hands the program for a server.
+		/// </summary>
+		private static FixtureData Fixture(string name, StandInFixture server)
+		{
+			FixtureData fixtureData = new FixtureData();
+			fixtureData.FixtureName = name;
+			fixtureData.IpAddress = server.ServerAddress;
+			fixtureData.Model = "eMotion";
+			fixtureData.SoftwareVersion = "1.0.0.0";
+			fixtureData.UniqueNumber = "WIZARD" + server.ServerAddress;
+			fixtureData.PublicFolderShare = @"\\" + server.ServerAddress + @"\PublicFolder";
+			fixtureData.PublicObjectShare = @"\\" + server.ServerAddress + @"\PublicObject";
+			return fixtureData;
+		}
+
+		private static string NewFolder(string name)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), name);
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		/// <summary>
+		/// Relative path ('/') and bytes of every file under a folder.
+		/// </summary>
+		private static SortedDictionary<string, byte[]> Files(string root)
+		{
+			var files = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+			foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
+				files.Add(file.Substring(root.Length + 1), File.ReadAllBytes(file));
+			return files;
+		}
+
+		private static SortedDictionary<string, byte[]> Entries(string archive)
+		{
+			var entries = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+			using (ZipFile zip = new ZipFile(archive))
+			{
+				foreach (ZipEntry entry in zip)
+				{
+					using (var stream = new MemoryStream())
+					{
+						zip.GetInputStream(entry).CopyTo(stream);
+						entries.Add(entry.Name, stream.ToArray());
+					}
+				}
+			}
+			return entries;
+		}
+
+		private static string MakeArchive(string path, params KeyValuePair<string, byte[]>[] entries)
+		{
+			using (var zip = new ZipOutputStream(File.Create(path)))
+			{
+				foreach (var entry in entries)
+				{
+					zip.PutNextEntry(new ZipEntry(entry.Key));
+					zip.Write(entry.Value, 0, entry.Value.Length);
+				}
+			}
+			return path;
+		}
+
+		private static KeyValuePair<string, byte[]> Entry(string name, byte[] data)
+		{
+			return new KeyValuePair<string, byte[]>(name, data);
+		}
+
+		private static string Dmx(FixtureData server)
+		{
+			return XElement.Parse(Services.GetContentService(server.IpAddress).GetAllPublicContentDmx()).ToString(SaveOptions.DisableFormatting);
+		}
+
+		private static string Text(byte[] data)
+		{
+			return System.Text.Encoding.UTF8.GetString(data);
+		}
+
+		private string Still
+		{
+			get { return Path.Combine(servers.A.PublicFolder, "Stills/testcard.png"); }
+		}
+
+		private void Seed(string relativePath)
+		{
+			string file = Path.Combine(servers.B.PublicFolder, relativePath);
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.Copy(Still, file, true);
+		}
+
+		[Fact]
+		public void LocalArchiveHoldsTheChosenMediaAndObjectsWithTheirDmx()
+		{
+			string folder = NewFolder("dl2-tests-local-archive");
+			File.WriteAllText(Path.Combine(folder, "clip.mpg"), "clip");
+			File.WriteAllText(Path.Combine(folder, "cube.obj"), "o cube");
+			string archive = Path.Combine(folder, "local.dlc");
+			using (var run = new DialogThread(() => new CreateLocalZipContentWizard()))
+			{
+				BaseDialog wizard = run.Dialog;
+				run.Next();
+				Assert.Equal("Please select at least one valid media file or object file.", Ui.AnswerMessageBox());
+
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaFolderBtn"));
+				Ui.On(wizard, () => { TreeView tree = Ui.Field<TreeView>(wizard, "mediaFilesTreeView"); return tree.SelectedNode = tree.Nodes[0]; });
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaBtn"));
+				Ui.AnswerFileDialog(Path.Combine(folder, "clip.mpg"));
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "addObjectsBtn"));
+				Ui.AnswerFileDialog(Path.Combine(folder, "cube.obj"));
+				run.Next();
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "zipFileButton"));
+				Ui.AnswerFileDialog(archive);
+				run.Next();
+				run.WaitForFinish();
+				Assert.Equal("Successfully created the eMotion local content archive " + archive, run.Text("page3Title"));
+				run.Next();
+				Assert.True(run.Ended());
+			}
+			var entries = Entries(archive);
+			Assert.Equal(new[] { "ContentDmx.xml", "PublicFolder/MyMedia0/clip.mpg", "PublicObject/cube.obj" }, entries.Keys);
+			Assert.Equal("clip", Text(entries["PublicFolder/MyMedia0/clip.mpg"]));
+			Assert.Equal("<?xml version=\"1.0\"?><Content><Folder Name=\"MyMedia0\" Dmx=\"2\"><File Name=\"clip.mpg\" Dmx=\"1\" /></Folder><Object Name=\"cube.obj\" Dmx=\"150\" /></Content>",
+				Text(entries["ContentDmx.xml"]));
+		}
+
+		[Fact]
+		public void ServerArchiveHoldsTheServersPublicFilesAndDmx()
+		{
+			string archive = Path.Combine(NewFolder("dl2-tests-server-archive"), "a.dlc");
+			using (var run = new DialogThread(() => new CreateZipContentWizard { FixtureData = a }))
+			{
+				run.Next();
+				Assert.Equal("Invalid name, archive must have .dlc extension.", Ui.AnswerMessageBox());
+				Ui.On(run.Dialog, () => Ui.Field<TextBox>(run.Dialog, "zipFileTextBox").Text = archive);
+				run.Next();
+				run.WaitForFinish();
+				Assert.Equal("Successfully created archive " + archive + " from \"Server A\"\n", run.Text("page3Title"));
+				run.Next();
+				Assert.True(run.Ended());
+			}
+			var entries = Entries(archive);
+			Assert.Equal(Dmx(a), XElement.Parse(Text(entries["ContentDmx.xml"])).ToString(SaveOptions.DisableFormatting));
+			entries.Remove("ContentDmx.xml");
+			var files = Files(servers.A.PublicFolder);
+			Assert.NotEmpty(files);
+			Assert.Equal(files.Keys.Select(k => "PublicFolder/" + k), entries.Keys);
+			Assert.Equal(files.Values, entries.Values);
+		}
+
+		private string Deploy(string archive)
+		{
+			using (var run = new DialogThread(() => new DeployZipContentWizard { FixtureData = b }))
+			{
+				Ui.On(run.Dialog, () => Ui.Field<TextBox>(run.Dialog, "zipFileTextBox").Text = archive);
+				run.Next();
+				run.WaitForFinish();
+				string result = run.Text("page3Title");
+				run.Next();
+				Assert.True(run.Ended());
+				return result;
+			}
+		}
+
+		[Fact]
+		public void DeployReplacesTheServersContentAndSetsItsDmx()
+		{
+			Seed("Old/old.png");
+			string archive = MakeArchive(Path.Combine(NewFolder("dl2-tests-deploy"), "show.dlc"),
+				Entry("ContentDmx.xml", System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><Content><Folder Name=\"Show\" Dmx=\"5\"><File Name=\"intro.png\" Dmx=\"3\" /></Folder></Content>")),
+				Entry("PublicFolder/Show/intro.png", File.ReadAllBytes(Still)));
+
+			Assert.Equal("Successfully deployed archive file " + archive + " to \"Server B\"", Deploy(archive));
+			Assert.Equal(new[] { "Show/intro.png" }, Files(servers.B.PublicFolder).Keys);
+			Assert.Equal("<Content><Folder Name=\"Show\" Dmx=\"5\"><File Name=\"intro.png\" Dmx=\"3\" /></Folder></Content>", Dmx(b));
+		}
+
+		/// <summary>
+		/// The checks deploy rests on: an archive holds only ContentDmx.xml, PublicFolder and
+		/// PublicObject entries, and no content is deleted while a file of the server is locked.
+		/// </summary>
+		[Fact]
+		public void DeployRefusesAnArchiveOfTheWrongStructureAndLockedContent()
+		{
+			Seed("Kept/kept.png");
+			string folder = NewFolder("dl2-tests-deploy-refused");
+			string wrong = MakeArchive(Path.Combine(folder, "wrong.dlc"), Entry("notes.txt", new byte[] { 1 }));
+			Assert.Equal("Invalid archive file " + wrong, Deploy(wrong));
+			Assert.Contains("Kept/kept.png", Files(servers.B.PublicFolder).Keys);
+
+			string good = MakeArchive(Path.Combine(folder, "good.dlc"), Entry("PublicFolder/New/new.png", File.ReadAllBytes(Still)));
+			string kept = Path.Combine(servers.B.PublicFolder, "Kept/kept.png");
+			// An immutable file cannot be opened for writing, even by root: the server finds it locked.
+			Process.Start("chattr", "+i " + kept).WaitForExit();
+			try
+			{
+				Assert.Equal("Failed to deploy archive file " + good + " to \"Server B\" \nDeploy operation interruped by locked file: Kept\\kept.png\nPlease make sure this file is not in use", Deploy(good));
+			}
+			finally
+			{
+				Process.Start("chattr", "-i " + kept).WaitForExit();
+			}
+			var files = Files(servers.B.PublicFolder).Keys;
+			Assert.Contains("Kept/kept.png", files);
+			Assert.DoesNotContain("New/new.png", files);
+		}
+
+		[Fact]
+		public void CloneCopiesTheSourcesContentAndDmxOntoTheCheckedServer()
+		{
+			Seed("Extra/extra.png");
+			CloneContentWizard wizard = null;
+			using (var run = new DialogThread(() => wizard = new CloneContentWizard { FixtureDataList = new[] { a, b }, SourceFixtureData = a }))
+			{
+				ListView list = Ui.Field<ListView>(wizard, "listView");
+				Assert.Equal(new[] { "Server B" }, Ui.On(wizard, () => list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+				Assert.False(Ui.On(wizard, () => wizard.Footer2Button.Enabled));
+				Ui.On(wizard, () => list.Items[0].Checked = true);
+				run.Next();
+				Ui.WaitUntil(() => run.Text("page2Title").Length > 0 && run.Text("page2Title") != "page2Title", "the confirmation");
+				Assert.Equal("Confirm clone of content on \"Server A\" to \"Server B\".\nWarning, all user content on destination servers will be overwritten.", run.Text("page2Title"));
+				run.Next();
+				run.WaitForFinish();
+				run.Next();
+				Assert.True(run.Ended());
+			}
+			Assert.Equal(CloneContentWizard.OPERATION_RESULT.OP_SUCCESS, wizard.OperationResult);
+			Assert.Equal(new[] { b }, wizard.SelectedFixtureDataList);
+			var source = Files(servers.A.PublicFolder);
+			var destination = Files(servers.B.PublicFolder);
+			Assert.Equal(source.Keys, destination.Keys);
+			Assert.Equal(source.Values, destination.Values);
+			Assert.Equal(Dmx(a), Dmx(b));
+		}
+
+		[Fact]
+		public void DeleteContentEmptiesTheServersPublicFolders()
+		{
+			Seed("Doomed/doomed.png");
+			DeleteAllContentDialog dialog = null;
+			using (var run = new DialogThread(() => dialog = new DeleteAllContentDialog { FixtureData = b }))
+			{
+				Label label = Ui.Field<Label>(Ui.Field<ProgressLabel>(dialog, "progressLabel"), "label");
+				Assert.Equal("Delete all content from \"Server B\"?", Ui.On(dialog, () => label.Text));
+				run.Next();
+				Ui.WaitUntil(() => Ui.On(dialog, () => dialog.Footer2Button.Enabled && label.Text.StartsWith("Success")), "the deletion");
+				Assert.Equal("Successfully deleted all content from \"Server B\".", Ui.On(dialog, () => label.Text));
+				run.Next();
+				Assert.True(run.Ended());
+			}
+			Assert.Equal(DeleteAllContentDialog.OPERATION_RESULT.OP_SUCCESS, dialog.OperationResult);
+			Assert.Empty(Directory.GetFileSystemEntries(servers.B.PublicFolder));
+		}
+
+		[Fact]
+		public void UpgradeCopiesThePackageAndShowsTheServersAnswer()
+		{
+			string folder = NewFolder("dl2-tests-upgrade");
+			string package = Path.Combine(folder, "upgrade.bdl");
+			string other = Path.Combine(folder, "upgrade.zip");
+			File.WriteAllText(package, "package");
+			File.WriteAllText(other, "package");
+			string upgradeRoot = Path.Combine(servers.B.Folder, "D/DigitalLight/UpgradeRoot");
+			File.WriteAllText(Path.Combine(upgradeRoot, "old.bdl"), "old");
+			using (var run = new DialogThread(() => new UpgradeWizard { SelectedFixtureDataList = new[] { b }, FixtureDataList = new[] { a, b } }))
+			{
+				BaseDialog wizard = run.Dialog;
+				ListView list = Ui.Field<ListView>(wizard, "listView");
+				TextBox file = Ui.Field<TextBox>(wizard, "upgradeFileTextBox");
+				Func<string[]> ticked = () => Ui.On(wizard, () => list.Items.Cast<ListViewItem>().Where(i => i.Checked).Select(i => i.Text).ToArray());
+				Assert.Equal(new[] { "Server B" }, ticked());
+				// Not a .bdl package: the eMotion servers are left out, and Next finds none ticked.
+				Ui.On(wizard, () => file.Text = other);
+				run.Next();
+				Ui.WaitUntil(() => Ui.On(wizard, () => list.Items.Count) == 0, "the servers to be left out");
+				run.Next();
+				Assert.Equal("Must select at least 1 Server to upgrade", Ui.AnswerMessageBox());
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "footer3Button"));
+				Ui.On(wizard, () => file.Text = package);
+				run.Next();
+				Ui.WaitUntil(() => Ui.On(wizard, () => list.Items.Count) == 2, "both servers");
+				// The empty choice made on the servers' page is now the selection.
+				Assert.Empty(ticked());
+				Ui.On(wizard, () => list.Items[1].Checked = true);
+				Assert.Equal(new[] { "Server B" }, ticked());
+				run.Next();
+				run.WaitForFinish();
+				Assert.Equal("Upgrade operation encountered an error while invoking upgrade service \"Server B\".\n\nMessage: Failed to decrypt upgrade file.", run.Text("page4Title"));
+				run.Next();
+				Assert.True(run.Ended());
+			}
+			Assert.Equal(new[] { "upgrade.bdl" }, Directory.GetFiles(upgradeRoot).Select(Path.GetFileName));
+			Assert.Equal("package", File.ReadAllText(Path.Combine(upgradeRoot, "upgrade.bdl")));
+			// The first call and four retries.
+			Assert.Equal(5, File.ReadLines(Path.Combine(servers.B.Folder, "D/DigitalLight/critical.txt")).Count(l => l.Contains("StartUpgrade failed: Failed to decrypt upgrade file.")));
+		}
+
+		[Fact]
+		public void DownloadLogCopiesTheServersLogToTheChosenFile()
+		{
+			string target = Path.Combine(NewFolder("dl2-tests-log"), "a.dlf");
+			FixtureListViewControl list = null;
+			using (var ui = new UiThread(() =>
+			{
+				var form = new Form();
+				list = new FixtureListViewControl();
+				form.Controls.Add(list);
+				return form;
+			}))
+			{
+				ui.Call(() =>
+				{
+					list.RefreshFixtureList(new SortedList { { a.UniqueNumber, a } });
+					return Ui.Field<ListView>(list, "listView").Items[0].Selected = true;
+				});
+				MethodInfo download = typeof(FixtureListViewControl).GetMethod("downloadLogFileMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+				ui.Form.BeginInvoke(new MethodInvoker(() => download.Invoke(list, new object[] { null, EventArgs.Empty })));
+				Ui.AnswerFileDialog(target);
+				// The progress dialog closes itself when the copy is done.
+				Ui.WaitUntil(() => ui.Call(() => Application.OpenForms.OfType<ProgressDialog>().Count()) == 0 && File.Exists(target), "the download");
+			}
+			byte[] log = File.ReadAllBytes(Path.Combine(servers.A.Folder, "D/DigitalLight/critical.txt"));
+			byte[] copy = File.ReadAllBytes(target);
+			Assert.NotEmpty(copy);
+			Assert.Equal(log.Take(copy.Length), copy);
+		}
+	}
+}
