@@ -31,6 +31,11 @@ namespace Valvinix.DL2.Management.Tools
         private ManualResetEvent eventOnNetworkAddressChange = new ManualResetEvent(true);
         private NetworkAdapterChangeNotifier naChangeNotifier = NetworkAdapterChangeNotifier.Instance;
         private ArrayList alNetworkAdapterList = new ArrayList();
+        /// <summary>
+        /// The receive thread and a network change each rebuild the client; one at a time, so that
+        /// neither leaves a second client bound to the port.
+        /// </summary>
+        private readonly object udpClientLock = new object();
 
         protected abstract void ProcessRecievedData(byte[] recievedBuffer, IPAddress senderAddress);
         protected abstract int ServerPort { get; }
@@ -251,9 +256,12 @@ namespace Valvinix.DL2.Management.Tools
                     {
                         MemoryLogger.LogWriteError(String.Format("eMotion Locator receive thread caught a WSACancelBlockingCall, restarting UDP client"));
 
-                        CleanupUdpClient();
-                        InitializeUdpClient();
-                        eventOnNetworkAddressChange.Set();
+                        lock (udpClientLock)
+                        {
+                            CleanupUdpClient();
+                            InitializeUdpClient();
+                            eventOnNetworkAddressChange.Set();
+                        }
                     }
                     else
                     {
@@ -294,9 +302,12 @@ namespace Valvinix.DL2.Management.Tools
             // dropped before the adapter list is reloaded.
             if (networkEvent.Status == NetworkAdapterStatus.Started)
             {
-                CleanupUdpClient();
-                InitializeUdpClient();
-                eventOnNetworkAddressChange.Set();
+                lock (udpClientLock)
+                {
+                    CleanupUdpClient();
+                    InitializeUdpClient();
+                    eventOnNetworkAddressChange.Set();
+                }
             }
         }
 

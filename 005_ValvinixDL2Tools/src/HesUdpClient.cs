@@ -26,11 +26,18 @@ namespace Valvinix.DL2.Tools
 		}
 
 		/// <summary>
-		/// Leaves the group on the given local interface address.
+		/// Leaves the group on the given local interface address. A client that is closed already
+		/// has left every group.
 		/// </summary>
 		public void DropMulticastGroup(IPAddress multicastAddr, IPAddress localAddress)
 		{
-			SetMembership(SocketOptionName.DropMembership, multicastAddr, localAddress);
+			try
+			{
+				SetMembership(SocketOptionName.DropMembership, multicastAddr, localAddress);
+			}
+			catch (System.ObjectDisposedException)
+			{
+			}
 		}
 
 		private void SetMembership(SocketOptionName membership, IPAddress multicastAddr, IPAddress localAddress)
