@@ -10,9 +10,9 @@ namespace Valvinix.DL2.Tools
 		}
 
 		/// <summary>
-		/// Calls each target of the delegate with the arguments. A target that lives on another
-		/// thread's window (an ISynchronizeInvoke that requires it) is called on that thread. A
-		/// null delegate does nothing.
+		/// Calls each target of the delegate with the arguments, and returns when they have run. A
+		/// target that lives on another thread's window (an ISynchronizeInvoke that requires it) is
+		/// called on that thread. A null delegate does nothing.
 		/// </summary>
 		public static void ProcessDelegate(Delegate handler, params object[] args)
 		{
@@ -22,7 +22,7 @@ namespace Valvinix.DL2.Tools
 			{
 				ISynchronizeInvoke synchronizeInvoke = target.Target as ISynchronizeInvoke;
 				if (synchronizeInvoke != null && synchronizeInvoke.InvokeRequired)
-					synchronizeInvoke.BeginInvoke(target, args);
+					synchronizeInvoke.Invoke(target, args);
 				else
 					target.DynamicInvoke(args);
 			}

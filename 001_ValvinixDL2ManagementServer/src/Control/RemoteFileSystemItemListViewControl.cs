@@ -921,17 +921,22 @@ namespace Valvinix.DL2.Management.Server.Control
                                 // The path is built from the item's own IP address, not the
                                 // control's, although the lock above is on the control's address.
                                 String uncPath = String.Format(UNC_THUMB_PATH_TEMPLATE, itemData.IpAddress, thumbnailFile);
-                                using (Bitmap tmp_Bitmpa = new Bitmap(uncPath))
+                                // Read through a stream: under Mono, GDI+ opens a file path itself,
+                                // so a UNC path never reaches the share.
+                                using (System.IO.Stream thumbnailStream = System.IO.File.OpenRead(uncPath))
+                                using (Bitmap tmp_Bitmpa = new Bitmap(thumbnailStream))
                                 {
 
                                     Rectangle rect = new Rectangle(0, 0, tmp_Bitmpa.Width, tmp_Bitmpa.Height);
-                                    System.Drawing.Imaging.BitmapData bmpData = tmp_Bitmpa.LockBits(rect, ImageLockMode.ReadWrite, tmp_Bitmpa.PixelFormat);
+                                    // The pixels are taken as 32-bit ARGB: Mono's GDI+ draws nothing from a 24-bit
+                                    // bitmap made from raw pixel data.
+                                    System.Drawing.Imaging.BitmapData bmpData = tmp_Bitmpa.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
 
                                     IntPtr ptr = bmpData.Scan0;
 
                                     // The stride already includes row padding, so stride times
                                     // height is the full locked buffer. For example, a 100x100
-                                    // 24-bit image has a 300-byte stride and needs 30000 bytes.
+                                    // 32-bit image has a 400-byte stride and needs 40000 bytes.
                                     int bytes = bmpData.Stride * tmp_Bitmpa.Height;
                                     byte[] rgbValues = new byte[bytes];
 
@@ -947,7 +952,7 @@ namespace Valvinix.DL2.Management.Server.Control
                                     System.Runtime.InteropServices.Marshal.Copy(rgbValues, 0, scan0, bytes);
 
                                     thumbnailBitmap = new Bitmap(tmp_Bitmpa.Width, tmp_Bitmpa.Height, bmpData.Stride,
-                                                    tmp_Bitmpa.PixelFormat, scan0);
+                                                    PixelFormat.Format32bppArgb, scan0);
 
                                     tmp_Bitmpa.UnlockBits(bmpData);
                                 }//Autodispose
