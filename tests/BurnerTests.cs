@@ -33,29 +33,6 @@ namespace Valvinix.DL2.Tests
 		}
 
 		/// <summary>
-		/// Runs an engine call whose failure shows a message box, closes each box, and returns
-		/// their captions.
-		/// </summary>
-		private static List<string> AnswerMessageBoxes(Action action)
-		{
-			var captions = new List<string>();
-			using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-			{
-				timer.Tick += (s, e) =>
-				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
-					{
-						captions.Add(box.Text);
-						box.Close();
-					}
-				};
-				timer.Start();
-				action();
-			}
-			return captions;
-		}
-
-		/// <summary>
 		/// Opens the engine as the wizard does, with the first drive and a blank disc.
 		/// </summary>
 		private static CDDVDBurnerEngine BlankDisc()
@@ -90,7 +67,7 @@ namespace Valvinix.DL2.Tests
 				Assert.True(engine.AddFolderToImage(tree, folder));
 				Assert.Equal(new[] { "dl2-tests-burn" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				Assert.Equal(new[] { "a.txt", "sub" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-				Assert.Equal(new[] { "Error" }, AnswerMessageBoxes(() => Assert.False(engine.AddFileToImage(tree, Path.Combine(folder, "a.txt")))));
+				Assert.Equal(new[] { "Error" }, MessageBoxes.Answer(() => Assert.False(engine.AddFileToImage(tree, Path.Combine(folder, "a.txt")))));
 				Assert.Single(tree.Nodes);
 
 				var progress = new Progress();
@@ -149,12 +126,12 @@ namespace Valvinix.DL2.Tests
 				Assert.True(engine.AddFileToImage(new TreeView(), large));
 				Assert.True(engine.ImageSize > engine.DeviceSize);
 				var progress = new Progress();
-				Assert.Equal(new[] { "Error" }, AnswerMessageBoxes(() => Assert.False(engine.BurnJolietImage(progress))));
+				Assert.Equal(new[] { "Error" }, MessageBoxes.Answer(() => Assert.False(engine.BurnJolietImage(progress))));
 				Assert.Equal("Burn Failed", progress.Statuses.Last());
 				Assert.True(engine.CheckDeviceBlank());
 
 				Assert.True(engine.EjectDisc());
-				Assert.Equal(new[] { "Error" }, AnswerMessageBoxes(() => Assert.False(engine.BurnJolietImage(progress))));
+				Assert.Equal(new[] { "Error" }, MessageBoxes.Answer(() => Assert.False(engine.BurnJolietImage(progress))));
 				Assert.Equal("Disc not empty!", progress.Statuses.Last());
 				Assert.True(engine.LoadDisc());
 				Assert.True(engine.CheckDeviceBlank());

@@ -14,52 +14,6 @@ using Xunit;
 
 namespace Valvinix.DL2.Tests
 {
-	/// <summary>
-	/// Runs a form of the program on a thread of its own with a message loop, as the program does.
-	/// </summary>
-	internal sealed class UiThread : IDisposable
-	{
-		private readonly Thread thread;
-		public Form Form;
-
-		public UiThread(Func<Form> create)
-		{
-			var shown = new ManualResetEvent(false);
-			thread = new Thread(() =>
-			{
-				Form = create();
-				Form.Shown += (s, e) => shown.Set();
-				Application.Run(Form);
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			Assert.True(shown.WaitOne(30000), "the form did not open");
-		}
-
-		public T Call<T>(Func<T> function)
-		{
-			return (T)Form.Invoke(function);
-		}
-
-		public void Dispose()
-		{
-			// A form that only hides itself on Close (the fixture manager) is disposed, which
-			// ends the loop too.
-			Form.Invoke(new MethodInvoker(() => { Form.Close(); if (!Form.IsDisposed) Form.Dispose(); }));
-			thread.Join(30000);
-		}
-
-		public static IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control parent)
-		{
-			foreach (System.Windows.Forms.Control child in parent.Controls)
-			{
-				yield return child;
-				foreach (System.Windows.Forms.Control grandChild in AllControls(child))
-					yield return grandChild;
-			}
-		}
-	}
-
 	[Collection("Discovery")]
 	public class ProgramTests
 	{

@@ -20,8 +20,9 @@ namespace Valvinix.DL2.Tests
 
 		public StandInFixture()
 		{
-			if (Directory.Exists(Folder))
-				Directory.Delete(Folder, true);
+			// Some of the server's file names hold a backslash, which MONO_IOMAP would read as a
+			// folder separator, so the folder is removed by rm.
+			Process.Start("rm", "-rf " + Folder).WaitForExit();
 			Run("start");
 		}
 

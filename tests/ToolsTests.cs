@@ -57,7 +57,7 @@ namespace Valvinix.DL2.Tests
 			Assert.Equal(5, RegistryTools.GetDWordValue(RegistryRoot.HKeyCurrentUser, key, "Width", 5));
 		}
 
-		private static string MakeClip(string name, string ffmpegArguments)
+		internal static string MakeClip(string name, string ffmpegArguments)
 		{
 			string path = Path.Combine(Path.GetTempPath(), name);
 			Process ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg", "-y -loglevel error " + ffmpegArguments + " \"" + path + "\"") { UseShellExecute = false });
