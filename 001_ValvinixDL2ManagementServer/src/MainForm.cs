@@ -598,7 +598,9 @@ namespace Valvinix.DL2.Management.Server
 
 		private void exitMenuItem_Click(object sender, EventArgs e)
 		{
-			Application.Exit();
+			// Closing the main window ends the program. Application.Exit would ask every form to
+			// close, and the fixture manager refuses (it only hides itself), which cancels the exit.
+			this.Close();
 		}
 
 		private void webSiteMenuItem_Click(object sender, EventArgs e)
