@@ -297,14 +297,14 @@ namespace Valvinix.DL2.Management.Server.Control
             // hidden next time.
             foreach (ColumnHeader ch in columnHeaders)
             {
-                // ch.Text is the value name below. A header whose text still carries a sort suffix
-                // is stored under that longer name and will not be found by name on load.
+                // The value is named after the column's display name, which is what the load
+                // reads; the header text may carry a sort suffix.
                 var columnConfiguration = (ColumnConfiguration)ch.Tag;
                 // DisplayIndex is the position the user dragged the column to (AllowColumnReorder
                 // is on). For example, Model dragged to the front stores 0.
                 int displayOrder = columnConfiguration.Enabled ? ch.DisplayIndex : -1;
                 RegistryTools.SetDWordValue(RegistryRoot.HKeyCurrentUser, persistenceKey,
-                                            ch.Text, displayOrder);
+                                            columnConfiguration.DisplayName, displayOrder);
             }
         }
 
@@ -524,10 +524,9 @@ namespace Valvinix.DL2.Management.Server.Control
                     maxWidth = currentWidth;
             }
 
-            // The persisted display order is used as an index into Columns. A hidden column stores
-            // -1 and is not resized, and the range check also skips an index past the shown
-            // columns.
-            int colIndex = GetDisplayOrderFromPersistence("Fixture Name");
+            // The Fixture Name column's position in Columns; -1 when it is hidden, so it is not
+            // resized.
+            int colIndex = GetColumnIndexForDisplayName("Fixture Name");
             if (colIndex >= 0 && colIndex < ListView.Columns.Count)
             {
                 ColumnHeader ch1 = ListView.Columns[colIndex];
@@ -945,13 +944,14 @@ namespace Valvinix.DL2.Management.Server.Control
         #region PerformanceDataReceivedEventArgs Event Handlers
         /// <summary>
         /// Returns ch.Index, which is the column's position in ListView.Columns, or -1 when the
-        /// header is hidden or no header text matches.
+        /// header is hidden or no column has this display name (the header text may carry a sort
+        /// suffix).
         /// </summary>
         int GetColumnIndexForDisplayName(IComparable<string> displayName)
         {
             foreach (ColumnHeader ch in columnHeaders)
             {
-                if (displayName.CompareTo(ch.Text) == 0)
+                if (displayName.CompareTo(((ColumnConfiguration)ch.Tag).DisplayName) == 0)
                 {
                     return ch.Index;
                 }
