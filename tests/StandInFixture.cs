@@ -30,8 +30,8 @@ namespace Valvinix.DL2.Tests
 		{
 			ServerAddress = address;
 			Folder = folder;
-			// rm, not Directory.Delete: the folder holds links named like Windows paths, which
-			// MONO_IOMAP would map while deleting.
+			// Some of the server's file names hold a backslash, which MONO_IOMAP would read as a
+			// folder separator, so the folder is removed by rm.
 			Process.Start("rm", "-rf " + Folder).WaitForExit();
 			Run("start");
 		}
