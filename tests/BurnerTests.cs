@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DiscUtils.Iso9660;
@@ -152,8 +151,7 @@ namespace Valvinix.DL2.Tests
 			string folder = MakeFolder("dl2-tests-burn-wizard");
 			using (UiThread ui = new UiThread(() => new MainForm()))
 			{
-				MethodInfo menu = typeof(MainForm).GetMethod("burnCDDVDMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-				ui.Form.BeginInvoke(new MethodInvoker(() => menu.Invoke(ui.Form, new object[] { null, EventArgs.Empty })));
+				Ui.Menu(ui.Form, "burnCDDVDMenuItem_Click");
 				var wizard = (CDDVDBurnerWizard)Ui.WaitForForm(f => f is CDDVDBurnerWizard, "the burner wizard");
 				Ui.Press(wizard, wizard.Footer2Button);
 				Ui.On(wizard, () => Ui.Field<FolderBrowserDialog>(wizard, "folderBrowserDialog").SelectedPath = folder);
@@ -177,7 +175,7 @@ namespace Valvinix.DL2.Tests
 				}
 
 				// Opened again once the first has closed; its Erase empties the disc.
-				ui.Form.BeginInvoke(new MethodInvoker(() => menu.Invoke(ui.Form, new object[] { null, EventArgs.Empty })));
+				Ui.Menu(ui.Form, "burnCDDVDMenuItem_Click");
 				wizard = (CDDVDBurnerWizard)Ui.WaitForForm(f => f is CDDVDBurnerWizard, "the burner wizard again");
 				Ui.Press(wizard, Ui.Field<Button>(wizard, "eraseButton"));
 				var erase = (CDDVDEraseDialog)Ui.WaitForForm(f => f is CDDVDEraseDialog, "the erase dialog");

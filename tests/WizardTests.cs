@@ -54,17 +54,17 @@ namespace Valvinix.DL2.Tests
 
 		public void Next()
 		{
-			Ui.Press(Dialog, Dialog.Footer2Button);
+			Ui.Next(Dialog);
 		}
 
 		public void WaitForFinish()
 		{
-			Ui.WaitUntil(() => Ui.On(Dialog, () => Dialog.Footer2ButtonText == "Finish" && Dialog.Footer2Button.Enabled), "the last page");
+			Ui.WaitForFinish(Dialog);
 		}
 
 		public string Text(string field)
 		{
-			return Ui.On(Dialog, () => Ui.Field<Control>(Dialog, field).Text);
+			return Ui.Text(Dialog, field);
 		}
 
 		public void Dispose()
@@ -88,6 +88,30 @@ namespace Valvinix.DL2.Tests
 		public static void Press(Control form, Button button)
 		{
 			form.BeginInvoke(new MethodInvoker(button.PerformClick));
+		}
+
+		public static void Next(BaseDialog dialog)
+		{
+			Press(dialog, dialog.Footer2Button);
+		}
+
+		public static void WaitForFinish(BaseDialog dialog)
+		{
+			WaitUntil(() => On(dialog, () => dialog.Footer2ButtonText == "Finish" && dialog.Footer2Button.Enabled), "the last page");
+		}
+
+		public static string Text(Control form, string field)
+		{
+			return On(form, () => Field<Control>(form, field).Text);
+		}
+
+		/// <summary>
+		/// Clicks a menu item of the main window (its handler, by name), as the user does.
+		/// </summary>
+		public static void Menu(Form mainForm, string handler)
+		{
+			MethodInfo click = mainForm.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+			mainForm.BeginInvoke(new MethodInvoker(() => click.Invoke(mainForm, new object[] { null, EventArgs.Empty })));
 		}
 
 		public static void WaitUntil(Func<bool> condition, string what)
@@ -303,17 +327,22 @@ namespace Valvinix.DL2.Tests
 			File.Copy(Still, file, true);
 		}
 
+		/// <summary>
+		/// File > Create Local Archive, and File > Exit afterwards: the program still ends once a
+		/// wizard's Finish has hidden it.
+		/// </summary>
 		[Fact]
-		public void LocalArchiveHoldsTheChosenMediaAndObjectsWithTheirDmx()
+		public void LocalArchiveFromTheMenuHoldsTheChosenMediaAndObjectsAndTheProgramStillExits()
 		{
 			string folder = NewFolder("dl2-tests-local-archive");
 			File.WriteAllText(Path.Combine(folder, "clip.mpg"), "clip");
 			File.WriteAllText(Path.Combine(folder, "cube.obj"), "o cube");
 			string archive = Path.Combine(folder, "local.dlc");
-			using (var run = new DialogThread(() => new CreateLocalZipContentWizard()))
+			using (var ui = new UiThread(() => new MainForm()))
 			{
-				BaseDialog wizard = run.Dialog;
-				run.Next();
+				Ui.Menu(ui.Form, "createArchiveMenuItem_Click");
+				var wizard = (BaseDialog)Ui.WaitForForm(f => f is CreateLocalZipContentWizard, "the wizard");
+				Ui.Next(wizard);
 				Assert.Equal("Please select at least one valid media file or object file.", Ui.AnswerMessageBox());
 
 				Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaFolderBtn"));
@@ -322,14 +351,17 @@ namespace Valvinix.DL2.Tests
 				Ui.AnswerFileDialog(Path.Combine(folder, "clip.mpg"));
 				Ui.Press(wizard, Ui.Field<Button>(wizard, "addObjectsBtn"));
 				Ui.AnswerFileDialog(Path.Combine(folder, "cube.obj"));
-				run.Next();
+				Ui.Next(wizard);
 				Ui.Press(wizard, Ui.Field<Button>(wizard, "zipFileButton"));
 				Ui.AnswerFileDialog(archive);
-				run.Next();
-				run.WaitForFinish();
-				Assert.Equal("Successfully created the eMotion local content archive " + archive, run.Text("page3Title"));
-				run.Next();
-				Assert.True(run.Ended());
+				Ui.Next(wizard);
+				Ui.WaitForFinish(wizard);
+				Assert.Equal("Successfully created the eMotion local content archive " + archive, Ui.Text(wizard, "page3Title"));
+				Ui.Next(wizard);
+				Ui.WaitUntil(() => Ui.IsClosed(wizard), "the wizard to close");
+
+				Ui.Menu(ui.Form, "exitMenuItem_Click");
+				Ui.WaitUntil(() => ui.Form.IsDisposed, "the main window to close");
 			}
 			var entries = Entries(archive);
 			Assert.Equal(new[] { "ContentDmx.xml", "PublicFolder/MyMedia0/clip.mpg", "PublicObject/cube.obj" }, entries.Keys);

@@ -249,6 +249,19 @@ namespace Valvinix.DL2.Management.Server.Dialog
 		}
 
 		/// <summary>
+		/// Hiding the dialog ends it when it is shown modally, as on Windows; Mono keeps the modal
+		/// loop of a hidden dialog running, and the windows it disabled stay disabled.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (!Visible && Modal && DialogResult == DialogResult.None)
+			{
+				DialogResult = DialogResult.Cancel;
+			}
+		}
+
+		/// <summary>
 		/// Each of the first two buttons runs its own hook before the Cancel or OK hook. No button
 		/// sets DialogResult here, so the dialog closes only if a hook does.
 		/// </summary>

@@ -43,19 +43,6 @@ namespace Valvinix.DL2.Management.Server.Dialog
 			}
 		}
 
-		/// <summary>
-		/// Hiding the dialog ends it when it is shown modally, as on Windows; Mono keeps the modal
-		/// loop of a hidden dialog running.
-		/// </summary>
-		protected override void OnVisibleChanged(EventArgs e)
-		{
-			base.OnVisibleChanged(e);
-			if (!Visible && Modal)
-			{
-				DialogResult = DialogResult.Cancel;
-			}
-		}
-
 		public bool Level1ProgessVisible
 		{
 			get { return level1ProgressBar.Visible; }
