@@ -181,6 +181,9 @@ namespace Valvinix.DL2.Tests
 				{
 					publisher.Stop();
 					locator.Stop();
+					// Stop does not wait for a tick already sending, which still reads the
+					// configuration file that the next test may write.
+					Thread.Sleep(300);
 				}
 			}
 		}
