@@ -33,11 +33,6 @@ namespace Valvinix.DL2.Tests
 			return service.GetConfigurationData(path).Value;
 		}
 
-		private static object Field(object owner, string name)
-		{
-			return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
 		/// <summary>
 		/// The main window with the stand-in twice in its server list. Its discovery and the list's
 		/// trimming are stopped first, so only these two entries stand there.
@@ -47,9 +42,9 @@ namespace Valvinix.DL2.Tests
 			UiThread ui = new UiThread(() => new MainForm());
 			ui.Call(() =>
 			{
-				FixtureManagerForm manager = (FixtureManagerForm)Field(ui.Form, "fixtureManagerForm");
-				((DiscoveryLocator)Field(manager, "discovery")).Stop();
-				((System.Windows.Forms.Timer)Field(manager, "trimTimer")).Stop();
+				FixtureManagerForm manager = Ui.Field<FixtureManagerForm>(ui.Form, "fixtureManagerForm");
+				Ui.Field<DiscoveryLocator>(manager, "discovery").Stop();
+				Ui.Field<System.Windows.Forms.Timer>(manager, "trimTimer").Stop();
 				manager.ClearAllFixtures();
 				foreach (int id in new[] { 1, 2 })
 					manager.AddFixture(new FixtureData { FixtureId = id, FixtureName = "Entry " + id, UniqueNumber = "CONFIGTEST" + id, IpAddress = StandInFixture.Address, Model = "eMotion", SoftwareVersion = "1.0.0.0" });

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Valvinix.DL2.Management.Server;
@@ -72,7 +71,7 @@ namespace Valvinix.DL2.Tests
 				Assert.True(changed.WaitOne(10000));
 
 				// A server that stops announcing is marked at one trim and removed at the next.
-				ui.Call(() => ((System.Windows.Forms.Timer)typeof(FixtureManagerForm).GetField("trimTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ui.Form)).Interval = 200);
+				ui.Call(() => Ui.Field<System.Windows.Forms.Timer>(ui.Form, "trimTimer").Interval = 200);
 				Assert.True(changed.WaitOne(10000));
 				lock (events)
 				{
