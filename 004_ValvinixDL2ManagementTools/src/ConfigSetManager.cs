@@ -69,20 +69,26 @@ namespace Valvinix.DL2.Management.Tools
 
         private class DataStore : IDisposable
         {
-            readonly private Microsoft.Win32.RegistryKey mainKey;
             readonly private Microsoft.Win32.RegistryKey contentKey;
 
             public DataStore()
             {
-                mainKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Valvinix\\Configuration");
-
                 contentKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Valvinix\\ContentRoot");
             }
 
             public void Dispose()
             {
-                mainKey.Close();
                 contentKey.Close();
+            }
+
+            /// <summary>
+            /// A key under the main key, opened from the root on each use: under Mono, closing any
+            /// other handle of the main key (HardwareConfigSetProvider does) marks a kept handle of
+            /// it as deleted.
+            /// </summary>
+            private static Microsoft.Win32.RegistryKey CreateSubKey(string name)
+            {
+                return Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Valvinix\\Configuration\\" + name);
             }
 
             internal void Store(string configSetKey, string configSetValue)
@@ -91,9 +97,7 @@ namespace Valvinix.DL2.Management.Tools
                 {
                     string[] keyElements = SplitConfigSetKey(configSetKey);
 
-                    // Opened from the root on each use: under Mono, closing any other handle of the
-                    // main key (HardwareConfigSetProvider does) marks mainKey as deleted.
-                    using (Microsoft.Win32.RegistryKey mantraKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Valvinix\\Configuration\\" + keyElements[0]))
+                    using (Microsoft.Win32.RegistryKey mantraKey = CreateSubKey(keyElements[0]))
                     {
                         mantraKey.SetValue( keyElements[1], configSetValue);
                     }
@@ -114,7 +118,7 @@ namespace Valvinix.DL2.Management.Tools
                     {
                         string[] keyElements = SplitConfigSetKey(configSetKey);
 
-                        using (Microsoft.Win32.RegistryKey mantraKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Valvinix\\Configuration\\" + keyElements[0]))
+                        using (Microsoft.Win32.RegistryKey mantraKey = CreateSubKey(keyElements[0]))
                         {
                             retVal = mantraKey.GetValue(keyElements[1]) as String;
                         }
