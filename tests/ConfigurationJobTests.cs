@@ -40,11 +40,17 @@ namespace Valvinix.DL2.Tests
 		private static UiThread OpenMainForm()
 		{
 			UiThread ui = new UiThread(() => new MainForm());
+			FixtureManagerForm manager = Ui.Field<FixtureManagerForm>(ui.Form, "fixtureManagerForm");
 			ui.Call(() =>
 			{
-				FixtureManagerForm manager = Ui.Field<FixtureManagerForm>(ui.Form, "fixtureManagerForm");
 				Ui.Field<DiscoveryLocator>(manager, "discovery").Stop();
 				Ui.Field<System.Windows.Forms.Timer>(manager, "trimTimer").Stop();
+				return 0;
+			});
+			// An announcement already received is still handed to the window after Stop.
+			Thread.Sleep(500);
+			ui.Call(() =>
+			{
 				manager.ClearAllFixtures();
 				foreach (int id in new[] { 1, 2 })
 					manager.AddFixture(new FixtureData { FixtureId = id, FixtureName = "Entry " + id, UniqueNumber = "CONFIGTEST" + id, IpAddress = StandInFixture.Address, Model = "eMotion", SoftwareVersion = "1.0.0.0" });
