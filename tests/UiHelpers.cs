@@ -165,8 +165,13 @@ namespace Valvinix.DL2.Tests
 		/// <summary>
 		/// Clicks a button without waiting, so that a box it opens can be answered.
 		/// </summary>
+		/// <summary>
+		/// Clicks a button once it can be clicked: a window under a modal dialog is enabled again
+		/// only after that dialog's loop has ended, and PerformClick does nothing before.
+		/// </summary>
 		public static void Press(Control form, Button button)
 		{
+			WaitUntil(() => On(form, () => button.Enabled), "the button " + button.Name);
 			form.BeginInvoke(new MethodInvoker(button.PerformClick));
 		}
 
