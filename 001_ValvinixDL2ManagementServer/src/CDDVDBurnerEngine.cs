@@ -397,6 +397,7 @@ namespace Valvinix.DL2.Management.Server
 					progressForm.UpdateStatus("Erasing disc...");
 				}
 				d.Erase(false);
+				status = true;
 				if (progressForm != null)
 				{
 					progressForm.ShowProgress(100, 0);
