@@ -583,7 +583,7 @@ namespace Valvinix.DL2.Management.Server.Control
             get
             {
                 var results = new List<FixtureData>();
-                foreach (ListViewItem lvi in ListView.Items)
+                foreach (ListViewItem lvi in ListView.SelectedItems)
                 {
                     var cdi = lvi.Tag as ConfigurationDisplayItem;
                     if (cdi != null)
@@ -620,7 +620,7 @@ namespace Valvinix.DL2.Management.Server.Control
 
         void refreshMenuItem_Click(object sender, EventArgs e)
         {
-            RefreshListView();
+            StartRefresh();
         }
 
         void mainMenuItem_Popup(object sender, EventArgs e)
