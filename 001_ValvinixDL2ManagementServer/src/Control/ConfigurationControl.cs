@@ -1039,6 +1039,11 @@ namespace Valvinix.DL2.Management.Server.Control
                MessageBox.Show("We have encountered a error communicating with the server", "Error");
                ResetControls();
             }
+            catch (WebException ex)
+            {
+               MessageBox.Show(ex.Message, "Error");
+               EnableCancelAndApply();
+            }
         }
 
         /// <summary>
@@ -3712,7 +3717,7 @@ namespace Valvinix.DL2.Management.Server.Control
             /// </summary>
             protected override void OnTextChanged(EventArgs e)
             {
-              if (this.Text.CompareTo(data.Value) != 0)
+              if (data != null && this.Text.CompareTo(data.Value) != 0)
               {
                 if (!Valid)
                 {
