@@ -582,6 +582,7 @@ namespace Valvinix.DL2.Management.Server.Control
 							downloadLogFileProgressDialog.Footer3ButtonVisible = false;
 							downloadLogFileProgressDialog.Footer4ButtonVisible = false;
 							downloadLogFileProgressDialog.Footer5ButtonVisible = false;
+							bool downloadFailed = false;
 
 							// This runs on the worker thread, so every progress update and the
 							// final close go through Invoke onto the dialog's UI thread.
@@ -613,7 +614,10 @@ namespace Valvinix.DL2.Management.Server.Control
 									String server = Path.GetDirectoryName(fileNameToDownload);
 									using (new SecureUNCConnectionLock(server))
 									{
-										fileCopy.CopyFile(fileNameToDownload, saveFileDialog.FileName);
+										if (fileCopy.CopyFile(fileNameToDownload, saveFileDialog.FileName) == 0)
+										{
+											throw new IOException("Failed to copy " + fileNameToDownload);
+										}
 									}
 									downloadLogFileProgressDialog.Invoke(progressDelegate, new Object[] { 100, "Finished" });
 								};
@@ -621,6 +625,7 @@ namespace Valvinix.DL2.Management.Server.Control
 							// copy succeeded or threw; ShowDialog below blocks until then.
 							downloadLogFileProgressDialog.BackgroundWorker.RunWorkerCompleted += delegate(object dialogSender, RunWorkerCompletedEventArgs workEvent)
 								{
+									downloadFailed = workEvent.Error != null;
 									//This func is here just to close the download dialog
 									Closer closer = delegate() { downloadLogFileProgressDialog.Close(); };
 									downloadLogFileProgressDialog.Invoke(closer);
@@ -629,6 +634,10 @@ namespace Valvinix.DL2.Management.Server.Control
 							// The worker is started by the progress dialog itself; the using block
 							// disposes it only after this modal call returns.
 							downloadLogFileProgressDialog.ShowDialog(this);
+							if (downloadFailed)
+							{
+								MessageBox.Show("Log file download failed.");
+							}
 						}
 					}
 				}
