@@ -70,9 +70,6 @@ namespace Valvinix.DL2.Management.Server.Control
         {
             InitializeComponent();
 
-            // register for event
-            ListView.DoubleClick += new EventHandler(listView_DoubleClick);
-
             // GetMenuItems returns null in this class; a subclass override must return the item
             // array, and the menus are rebuilt from it again before each show.
             ListViewContextMenu.MenuItems.AddRange(GetMenuItems());
