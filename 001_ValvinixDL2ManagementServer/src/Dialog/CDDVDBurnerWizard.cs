@@ -65,6 +65,8 @@ namespace Valvinix.DL2.Management.Server.Dialog
 		private Thread burnThread = null;
 		private ManualResetEvent WaitEvent;
 		private object synchonizationObject = new object();
+		private delegate void ShowProgressCallback(int Percent, int remainTime);
+		private delegate void UpdateStatusCallback(string status);
 
 		#endregion
 
@@ -859,7 +861,7 @@ namespace Valvinix.DL2.Management.Server.Dialog
 		{
 			lock(synchonizationObject)
 			{
-				this.EnableAllWizardButtons(false);
+				this.Invoke(new MethodInvoker(this.DisableWizardButtonsForBurn));
 
 				// Burn The Disc...
 				if (this.BurnerEngine != null)
@@ -872,10 +874,20 @@ namespace Valvinix.DL2.Management.Server.Dialog
 					this.WaitEvent.Set();
 				}
 
-				this.EnableAllWizardButtons(true);
-				this.SetNextTextToFinish();
-				this.BackButtonEnabled = false;
+				this.Invoke(new MethodInvoker(this.ShowBurnFinishedButtons));
 			}
+		}
+
+		private void DisableWizardButtonsForBurn()
+		{
+			this.EnableAllWizardButtons(false);
+		}
+
+		private void ShowBurnFinishedButtons()
+		{
+			this.EnableAllWizardButtons(true);
+			this.SetNextTextToFinish();
+			this.BackButtonEnabled = false;
 		}
 
 		private void EnableAllWelcomeTabButtons(bool enabled)
@@ -994,6 +1006,12 @@ namespace Valvinix.DL2.Management.Server.Dialog
 
 		public void ShowProgress(int Percent, int remainTime)
 		{
+			if (this.InvokeRequired)
+			{
+				this.Invoke(new ShowProgressCallback(this.ShowProgress), new object[] { Percent, remainTime });
+				return;
+			}
+
 			// Show The Progress...
 			this.burnProgressBar.Value = Percent;
 
@@ -1022,6 +1040,11 @@ namespace Valvinix.DL2.Management.Server.Dialog
 
 		public void UpdateStatus(string status)
 		{
+			if (this.InvokeRequired)
+			{
+				this.Invoke(new UpdateStatusCallback(this.UpdateStatus), new object[] { status });
+				return;
+			}
 			this.statusListBox.Items.Add(status);
 			this.statusListBox.Refresh();
 		}
