@@ -409,6 +409,8 @@ namespace Valvinix.DL2.Management.Server.Dialog
 		/// </summary>
 		protected override void HandleCancelButton()
 		{
+			operationResult = OPERATION_RESULT.OP_CANCEL;
+
 			if (backgroundWorker.IsRunning)
 			{
 				// Disable cancel button
