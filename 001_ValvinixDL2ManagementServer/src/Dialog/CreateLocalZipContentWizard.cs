@@ -640,10 +640,16 @@ namespace Valvinix.DL2.Management.Server.Dialog
 
                     i++;
 
-                    // Hashtable.Add throws on a duplicate key. If two folders end up with the same
-                    // text after a rename, the catch below returns an empty table and no media
-                    // files are archived.
-                    map.Add(node.Text, fileArrayList);
+                    // If two folders end up with the same text after a rename, their files are
+                    // merged under that one folder name.
+                    if (map.ContainsKey(node.Text))
+                    {
+                        ((ArrayList)map[node.Text]).AddRange(fileArrayList);
+                    }
+                    else
+                    {
+                        map.Add(node.Text, fileArrayList);
+                    }
                 }
                 
                 MemoryLogger.LogWriteInfo("File list count = " + map.Count.ToString());
@@ -710,10 +716,14 @@ namespace Valvinix.DL2.Management.Server.Dialog
                         {
                             ContentWizardNodeData fileNode = new ContentWizardNodeData();
                             fileNode.Text = file;
-                            // Files go under the selected node's top-level index. If a file node
-                            // is selected, its Index is its position among its siblings, so the
-                            // files land in whichever top-level folder has that index.
-                            this.mediaFilesTreeView.Nodes[mediaFilesTreeView.SelectedNode.Index].Nodes.Add(fileNode);
+                            // Files go under the selected node's top-level folder. If a file node
+                            // is selected, the folder that contains it receives the files.
+                            TreeNode folderNode = mediaFilesTreeView.SelectedNode;
+                            while (folderNode.Parent != null)
+                            {
+                                folderNode = folderNode.Parent;
+                            }
+                            folderNode.Nodes.Add(fileNode);
                         }
                         else
                         {
@@ -899,6 +909,9 @@ namespace Valvinix.DL2.Management.Server.Dialog
                 // Add Content DMX-File to the zip-archive.
                 if (!AddContentDmxFileToArchive(zipStream))
                 {
+                    zipStream.Finish();
+                    zipStream.Close();
+                    System.IO.File.Delete(this.zipFilePath);
                     return;
                 }
 
@@ -909,6 +922,9 @@ namespace Valvinix.DL2.Management.Server.Dialog
                 // Check if we have enough space on disk.
                 if (!IsAvailableSpaceOnDiskEnough(nSizeOfArchive))
                 {
+                    zipStream.Finish();
+                    zipStream.Close();
+                    System.IO.File.Delete(this.zipFilePath);
                     return;
                 }
                 
