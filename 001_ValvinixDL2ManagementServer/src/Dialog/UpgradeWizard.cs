@@ -61,7 +61,7 @@ namespace Valvinix.DL2.Management.Server.Dialog
         private int MAX_WAIT_FOR_UPGRADE_COMPLETE_AFTER_RESTART = 300; /* 5 mins */
         // The step numbers for the upgrade process for one server
         readonly int DUMMY_STEP_TO_KEEP_PROGRESS_BEHIND_BY_ONE = 1;
-        readonly int NUM_SERVER_UPGRADE_STEPS = 4;// server is counting a backup step as well a restart step
+        readonly int NUM_SERVER_UPGRADE_STEPS = 5;// server is counting a backup step as well a restart step
         #endregion
 
 		#region UpgradeWizard
@@ -746,8 +746,8 @@ namespace Valvinix.DL2.Management.Server.Dialog
                     + DUMMY_STEP_TO_KEEP_PROGRESS_BEHIND_BY_ONE
                     + NUM_SERVER_UPGRADE_STEPS*selectedFixtureDataList.Length;
 
-                // With the default constants this is 1 + 4 = 5. Copying shows 2/5 = 40% and
-                // invoking the service shows 3/5 = 60%. The per-server bar is set straight to 100
+                // With the default constants this is 1 + 5 = 6. Copying shows 2/6 = 33% and
+                // invoking the service shows 3/6 = 50%. The per-server bar is set straight to 100
                 // only after every step has been reported.
                 int maxServerSteps = DUMMY_STEP_TO_KEEP_PROGRESS_BEHIND_BY_ONE + NUM_SERVER_UPGRADE_STEPS;
 
