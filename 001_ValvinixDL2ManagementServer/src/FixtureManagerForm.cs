@@ -176,7 +176,7 @@ namespace Valvinix.DL2.Management.Server
 		{
 			// The grid copy is rebuilt from scratch under the list lock, so the copy and the list
 			// match at the moment of rebuilding.
-			lock (this.fixtureDataSortedList)
+			lock (this.fixtureDataSortedList.SyncRoot)
 			{
 				this.fixtureDataSet.Clear();
 
@@ -432,6 +432,7 @@ namespace Valvinix.DL2.Management.Server
 
 			string myMac = NetworkTools.FirstAdapterMACAddress;
 			IList fixtureDataList = this.fixtureDataSortedList.GetValueList();
+			lock (this.fixtureDataSortedList.SyncRoot)
 			foreach (Valvinix.DL2.Management.Services.Client.ContentService.FixtureData fixtureData in fixtureDataList)
 			{
 				// If we didn't see this fixture the last time CMA discovered fixtures, mark it for deletion.
