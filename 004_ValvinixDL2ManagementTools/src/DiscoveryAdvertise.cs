@@ -56,9 +56,13 @@ namespace Valvinix.DL2.Management.Tools
         private void SerializeMessageBody()
         {
             strXmlMessageBody = XmlTools.SerializeXml(data);
-            UnicodeEncoding ue = new UnicodeEncoding();
-            // Counted in UTF-16 bytes, two per character: a 100-character body gives
-            // Content-Length: 200.
+            Encoding ue;
+            if(this.encoding == DiscoveryEncoding.UTF16)
+                ue = new UnicodeEncoding();
+            else
+                ue = new UTF8Encoding();
+            // Counted in bytes of the selected encoding: in UTF-16, two per character, a
+            // 100-character body gives Content-Length: 200.
             nContentLength = ue.GetByteCount(strXmlMessageBody);
             strContentLength = strContentLengthHeader + nContentLength.ToString();
             strContentLength += strLineEnding;
@@ -111,6 +115,11 @@ namespace Valvinix.DL2.Management.Tools
         {
             if(data == null)
                 throw new NullReferenceException("FixtureData cannot be null.");
+
+            int nLengthHeaderIndex = strCollHeaders.IndexOf(strContentLength);
+            SerializeMessageBody();
+            if(nLengthHeaderIndex >= 0)
+                strCollHeaders[nLengthHeaderIndex] = strContentLength;
                 
             String strConcatenatedHeaders = ConcatenateMessageHeaders();
             byte[] arrMsgHeaders = EncodeMessageHeaders(strConcatenatedHeaders);
