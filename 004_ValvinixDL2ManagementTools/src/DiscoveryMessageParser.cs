@@ -44,6 +44,7 @@ namespace Valvinix.DL2.Management.Tools
         {
             String strHeader = null;
             int nStart = 0;
+            strCollHeaders.Clear();
             for(int i = 0; i < message.Length; i++)
             {
                 int nEnd = message.IndexOf(strLineEnding, nStart);
