@@ -125,7 +125,7 @@ namespace Valvinix.DL2.Management.Tools
 				// values.
 				fixtureData.MinUserContentFolder = 2;
 				fixtureData.PublicFolderShare = GetSharePublicFolderPath();
-				fixtureData.MediaFileFilterRegex = Config.Instance().GetConfigString("MediaFileFilterRegex", "(?i).*?\\.jpeg|.*?\\.jpg|.*?\\.jpe|.*?\\.gif|.*?\\.png|.*?\\.bmp|.*?\\.tga|.*?\\.avi|.*?\\.mov\\.*?\\.mpa|.*?\\.mpe|.*?\\.mpg|.*?\\.mpeg|.*?\\.wav|.*?\\.m2v|.*?\\.mp4|.*?\\.divx|.*?\\.m2t|.*?\\.wmv");
+				fixtureData.MediaFileFilterRegex = Config.Instance().GetConfigString("MediaFileFilterRegex", "(?i).*?\\.jpeg|.*?\\.jpg|.*?\\.jpe|.*?\\.gif|.*?\\.png|.*?\\.bmp|.*?\\.tga|.*?\\.avi|.*?\\.mov|.*?\\.mpa|.*?\\.mpe|.*?\\.mpg|.*?\\.mpeg|.*?\\.wav|.*?\\.m2v|.*?\\.mp4|.*?\\.divx|.*?\\.m2t|.*?\\.wmv");
 				fixtureData.MediaFileFilterDesc = Config.Instance().GetConfigString("MediaFileFilterDesc", "Media files must be one of the following, *.jpg, *.gif, *.png, *.avi, *.mov, *.bmp, *.mpg, *.m2v, *.mpv, *.mp4, *.divx, *.m2t, *.wmv");
 
 				return fixtureData;
