@@ -233,13 +233,15 @@ namespace Valvinix.DL2.Management.Tools
             private void RetrieveValue()
             {
                 int sleepUnit = 0;
+                int attempts = 0;
 
-                while (!this.Completed)
+                while (!this.Completed && attempts < 40)
                 {
                     try
                     {
                         if (sleepUnit == 0)
                         {
+                            attempts++;
                             string x = string.Format("WMIPropertryRetriever:  creating new process class {0}", className);
                             MemoryLogger.LogWriteError(x);
 
