@@ -102,7 +102,7 @@ namespace Valvinix.DL2.Management.Tools
 
         public void Stop()
         {
-            if (!IsAdvertising)
+            if (sendUdpClient == null)
                 return;
 
             try
