@@ -201,6 +201,7 @@ namespace Valvinix.DL2.Management.Tools
 
 			// Get path of "cscript.exe"
 			string scriptExePath = Path.Combine(Environment.SystemDirectory, "cscript.exe");
+			bool upgradeStarted = false;
 
 			try
 			{
@@ -231,6 +232,7 @@ namespace Valvinix.DL2.Management.Tools
 						MemoryLogger.LogWriteInfo("Launching upgrade process = " + process.CommandLine);
 
 						process.StartAsUser(scriptExePath, uncUsername, localSystemDomain, uncPassword);
+						upgradeStarted = true;
 
 
 						impersonatedUser.Undo();
@@ -244,7 +246,7 @@ namespace Valvinix.DL2.Management.Tools
 				throw logonFailEx;
 			}
 
-			return true;
+			return upgradeStarted;
 		}
 
 		private static bool IsInsideFolder(string path, string folder)
