@@ -169,7 +169,7 @@ namespace Valvinix.DL2.Tools
 		#region IComparable Interface
 		/// <summary>
 		/// Follows the same rule as ==: returns 0 when the name (ignoring case) and MAC match,
-		/// otherwise 1. Any non-AdapterInfo argument throws ArgumentException.
+		/// otherwise orders by name (ignoring case), then by MAC text. Any non-AdapterInfo argument throws ArgumentException.
 		/// </summary>
 		public int CompareTo( object obj )
 		{
@@ -177,11 +177,14 @@ namespace Valvinix.DL2.Tools
 			{
 				AdapterInfo ai = (AdapterInfo)obj;
 
-				if(strAdapterName.ToLower() == ai.strAdapterName.ToLower()
-					&& macAddress == ai.macAddress)
+				int result = string.CompareOrdinal(strAdapterName.ToLower(), ai.strAdapterName.ToLower());
+				if(result != 0)
+					return result;
+
+				if(macAddress == ai.macAddress)
 					return 0;
 				else
-					return 1;
+					return string.CompareOrdinal(Convert.ToString(macAddress), Convert.ToString(ai.macAddress));
 			}
 			else
 				throw new ArgumentException("object is not an AdapterInfo");
