@@ -161,6 +161,12 @@ namespace Valvinix.DL2.Tests
 					return 0;
 				});
 				Assert.Equal("On", Value(@"Menu\Identify"));
+
+				// A server that no longer answers: Apply says so and keeps the edit for another try.
+				Select(ui, "Server (127.0.0.2 1)");
+				FixtureData gone = Ui.Field<FixtureData>(page, "currentFixture");
+				Assert.Equal(new[] { "Error" }, ui.Call(() => { gone.IpAddress = "127.0.0.9"; name.Text = "Not Sent"; return MessageBoxes.Answer(() => Click(page, "Apply"), DialogResult.OK); }));
+				Assert.True(ui.Call(() => Find<Button>(page, b => b.Text == "Apply").Enabled));
 			}
 		}
 
@@ -204,6 +210,20 @@ namespace Valvinix.DL2.Tests
 					Func<string, string[]> column = header => ui.Call(() => grid.Items.Cast<ListViewItem>().Select(i => i.SubItems[grid.Columns.Cast<ColumnHeader>().Single(c => c.Text.StartsWith(header)).Index].Text).ToArray());
 					Assert.Equal(new[] { Value(@"Menu\FixtureName"), Value(@"Menu\FixtureName") }, column("Fixture Name"));
 					Assert.Equal(new[] { StandInFixture.Address, StandInFixture.Address }, column("IP Address"));
+
+					// Refresh reads the servers again.
+					service.SetConfiguration(@"Menu\FixtureName", "Refreshed Name");
+					ui.Call(() => { ClickMenu(ui.Form, "Servers", "Refresh"); return 0; });
+					WaitFor(() => column("Fixture Name").SequenceEqual(new[] { "Refreshed Name", "Refreshed Name" }), "the grid to show the servers' new values");
+
+					// Upgrade Software offers the selected server only.
+					string[] ticked = null;
+					ui.Call(() => WhileOpen(() => { grid.Items[0].Selected = true; ClickMenu(ui.Form, "Servers", "Upgrade Software"); return 0; }, wizard =>
+					{
+						ticked = Ui.Field<ListView>(wizard, "listView").Items.Cast<ListViewItem>().Where(i => i.Checked).Select(i => i.Text).ToArray();
+						wizard.Close();
+					}));
+					Assert.Single(ticked);
 
 					// Configure Columns: Unique Number shown, Disk Queue hidden.
 					ui.Call(() => WhileOpen(() => { ClickMenu(ui.Form, "Servers", "Configure Columns"); return 0; }, dialog =>

@@ -206,6 +206,11 @@ namespace Valvinix.DL2.Tests
 				string[] captions = ui.Call(() => MessageBoxes.Answer(() => kept = list.Filter(new[] { Path.Combine(local, "folder"), Path.Combine(local, "gone.mpg"), Path.Combine(local, "notes.txt"), movie })).ToArray());
 				Assert.Equal(new[] { movie }, kept);
 				Assert.Equal(new[] { "Error, no folders allowed.", "Error, file not found.", "Error" }, captions);
+				// A QuickTime movie is a media file too.
+				string mov = Path.Combine(local, "movie.mov");
+				System.IO.File.Copy(movie, mov, true);
+				Assert.Empty(ui.Call(() => MessageBoxes.Answer(() => kept = list.Filter(new[] { mov })).ToArray()));
+				Assert.Equal(new[] { mov }, kept);
 
 				// The folder's files and the new ones may not pass 255 (here the folder's own are not
 				// counted: the share's path is a Windows one).

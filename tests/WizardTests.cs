@@ -183,6 +183,47 @@ namespace Valvinix.DL2.Tests
 				Text(entries["ContentDmx.xml"]));
 		}
 
+		/// <summary>
+		/// Media added while a file is selected go into that file's folder, and folders renamed
+		/// alike are archived as one folder.
+		/// </summary>
+		[Fact]
+		public void LocalArchiveTakesMediaIntoTheSelectedFilesFolderAndJoinsFoldersOfOneName()
+		{
+			string folder = NewFolder("dl2-tests-local-archive-folders");
+			foreach (string name in new[] { "a.mpg", "b.mpg", "c.mpg", "d.mpg" })
+				File.WriteAllText(Path.Combine(folder, name), name);
+			string archive = Path.Combine(folder, "folders.dlc");
+			using (var run = new DialogThread(() => new CreateLocalZipContentWizard()))
+			{
+				BaseDialog wizard = run.Dialog;
+				TreeView tree = Ui.Field<TreeView>(wizard, "mediaFilesTreeView");
+				Action<Func<TreeNode>, string> add = (select, name) =>
+				{
+					Ui.On(wizard, () => tree.SelectedNode = select());
+					Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaBtn"));
+					Ui.AnswerFileDialog(Path.Combine(folder, name));
+				};
+				for (int i = 0; i < 3; i++)
+					Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaFolderBtn"));
+				Ui.WaitUntil(() => Ui.On(wizard, () => tree.Nodes.Count) == 3, "three folders");
+				add(() => tree.Nodes[0], "a.mpg");
+				add(() => tree.Nodes[1], "b.mpg");
+				add(() => tree.Nodes[1].Nodes[0], "c.mpg");
+				add(() => tree.Nodes[2], "d.mpg");
+				Ui.On(wizard, () => tree.Nodes[2].Text = "MyMedia0");
+				run.Next();
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "zipFileButton"));
+				Ui.AnswerFileDialog(archive);
+				run.Next();
+				run.WaitForFinish();
+				Assert.Equal("Successfully created the eMotion local content archive " + archive, run.Text("page3Title"));
+				run.Next();
+				Assert.True(run.Ended());
+			}
+			Assert.Equal(new[] { "ContentDmx.xml", "PublicFolder/MyMedia0/a.mpg", "PublicFolder/MyMedia0/d.mpg", "PublicFolder/MyMedia1/b.mpg", "PublicFolder/MyMedia1/c.mpg" }, Entries(archive).Keys);
+		}
+
 		[Fact]
 		public void ServerArchiveHoldsTheServersPublicFilesAndDmx()
 		{
@@ -354,26 +395,36 @@ namespace Valvinix.DL2.Tests
 			Assert.Equal(5, File.ReadLines(Path.Combine(servers.B.Folder, "D/DigitalLight/critical.txt")).Count(l => l.Contains("StartUpgrade failed: Failed to decrypt upgrade file.")));
 		}
 
-		[Fact]
-		public void DownloadLogCopiesTheServersLogToTheChosenFile()
+		/// <summary>
+		/// Download Log on a server list that shows one server, the file dialog answered with the
+		/// target.
+		/// </summary>
+		private static UiThread DownloadLog(FixtureData server, string target)
 		{
-			string target = Path.Combine(NewFolder("dl2-tests-log"), "a.dlf");
 			FixtureListViewControl list = null;
-			using (var ui = new UiThread(() =>
+			var ui = new UiThread(() =>
 			{
 				var form = new Form();
 				list = new FixtureListViewControl();
 				form.Controls.Add(list);
 				return form;
-			}))
+			});
+			ui.Call(() =>
 			{
-				ui.Call(() =>
-				{
-					list.RefreshFixtureList(new SortedList { { a.UniqueNumber, a } });
-					return Ui.Field<ListView>(list, "listView").Items[0].Selected = true;
-				});
-				Ui.Menu(list, "downloadLogFileMenuItem_Click");
-				Ui.AnswerFileDialog(target);
+				list.RefreshFixtureList(new SortedList { { server.UniqueNumber, server } });
+				return Ui.Field<ListView>(list, "listView").Items[0].Selected = true;
+			});
+			Ui.Menu(list, "downloadLogFileMenuItem_Click");
+			Ui.AnswerFileDialog(target);
+			return ui;
+		}
+
+		[Fact]
+		public void DownloadLogCopiesTheServersLogToTheChosenFile()
+		{
+			string target = Path.Combine(NewFolder("dl2-tests-log"), "a.dlf");
+			using (var ui = DownloadLog(a, target))
+			{
 				// The progress dialog closes itself when the copy is done.
 				Ui.WaitUntil(() => ui.Call(() => Application.OpenForms.OfType<ProgressDialog>().Count()) == 0 && File.Exists(target), "the download");
 			}
@@ -381,6 +432,18 @@ namespace Valvinix.DL2.Tests
 			byte[] copy = File.ReadAllBytes(target);
 			Assert.NotEmpty(copy);
 			Assert.Equal(log.Take(copy.Length), copy);
+		}
+
+		[Fact]
+		public void DownloadLogTellsWhenTheServersLogCannotBeCopied()
+		{
+			string target = Path.Combine(NewFolder("dl2-tests-log-failed"), "gone.dlf");
+			FixtureData gone = new FixtureData { FixtureName = "Gone", IpAddress = "127.0.0.9", Model = "eMotion", UniqueNumber = "WIZARDGONE" };
+			using (DownloadLog(gone, target))
+			{
+				Assert.Equal("Log file download failed.", Ui.AnswerMessageBox());
+			}
+			Assert.False(File.Exists(target));
 		}
 	}
 }
