@@ -17,7 +17,7 @@ using Xunit;
 namespace Valvinix.DL2.Tests
 {
 	/// <summary>
-	/// The wizards and dialogs of issue 9 through their own code, page by page, against two
+	/// The wizards and dialogs through their own code, page by page, against two
 	/// fixture stand-ins: A (127.0.0.2, its seeded content is only read) and B (127.0.0.3, which
 	/// the jobs change).
 	/// </summary>
