@@ -22,82 +22,82 @@ namespace Valvinix.DL2.Management.Server.Control
 
         public int Compare(object x, object y)
         {
-            int num;
+            int result;
             // With no order set, every pair is equal and the list keeps its current order.
             if (this.sortOrder == SortOrder.None)
             {
                 return 0;
             }
-            ListViewItem item = x as ListViewItem;
-            ListViewItem item2 = y as ListViewItem;
-            string str = item.SubItems[this.sortColumn].Text;
-            string str2 = item2.SubItems[this.sortColumn].Text;
-            string text = this.listView.Columns[this.sortColumn].Text;
-            string str4 = text.ToUpper();
+            ListViewItem xItem = x as ListViewItem;
+            ListViewItem yItem = y as ListViewItem;
+            string xText = xItem.SubItems[this.sortColumn].Text;
+            string yText = yItem.SubItems[this.sortColumn].Text;
+            string header = this.listView.Columns[this.sortColumn].Text;
+            string upperHeader = header.ToUpper();
             // The order of these checks decides the rule: "Size" is matched case-sensitively and
             // tried first, then "COUNT"/"ID" on the upper-cased header, so a header such as "Size
             // Count" sorts as a size and "Valid" sorts as a number.
-            if (text.IndexOf("Size") >= 0)
+            if (header.IndexOf("Size") >= 0)
             {
                 try
                 {
-                    int ix = ConvertSizeStringToInt(str);
-                    int iy = ConvertSizeStringToInt(str2);
+                    int ix = ConvertSizeStringToInt(xText);
+                    int iy = ConvertSizeStringToInt(yText);
                     return this.ChoseCompareResultFromSortOrder(CalculateCompareResult(ix, iy));
                 }
                 catch (Exception)
                 {
                     // Any parse failure in either cell, including overflow past Int32, drops the
                     // pair back to case-insensitive text so the sort still completes.
-                    return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(str, str2));
+                    return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(xText, yText));
                 }
             }
             // Upper-casing makes "ID" match inside any header containing those letters, e.g.
             // "Video" or "Width", which then sort numerically when both cells parse.
-            if ((str4.IndexOf("COUNT") >= 0) || (str4.IndexOf("ID") >= 0))
+            if ((upperHeader.IndexOf("COUNT") >= 0) || (upperHeader.IndexOf("ID") >= 0))
             {
                 try
                 {
-                    int num2 = Convert.ToInt32(str);
-                    int num3 = Convert.ToInt32(str2);
-                    return this.ChoseCompareResultFromSortOrder(CalculateCompareResult(num2, num3));
+                    int xNumber = Convert.ToInt32(xText);
+                    int yNumber = Convert.ToInt32(yText);
+                    return this.ChoseCompareResultFromSortOrder(CalculateCompareResult(xNumber, yNumber));
                 }
                 catch (Exception)
                 {
-                    return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(str, str2));
+                    return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(xText, yText));
                 }
             }
-            if (text.IndexOf("Date") >= 0)
+            if (header.IndexOf("Date") >= 0)
             {
                 try
                 {
-                    DateTime time = DateTime.Parse(str);
-                    DateTime time2 = DateTime.Parse(str2);
-                    return this.ChoseCompareResultFromSortOrder(DateTime.Compare(time, time2));
+                    DateTime xDate = DateTime.Parse(xText);
+                    DateTime yDate = DateTime.Parse(yText);
+                    return this.ChoseCompareResultFromSortOrder(DateTime.Compare(xDate, yDate));
                 }
                 catch (Exception)
                 {
-                    return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(str, str2));
+                    return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(xText, yText));
                 }
             }
-            if (text.IndexOf("DMX") >= 0)
+            if (header.IndexOf("DMX") >= 0)
             {
                 try
                 {
-                    int num4 = Convert.ToInt32(str);
-                    int num5 = Convert.ToInt32(str2);
-                    num = this.ChoseCompareResultFromSortOrder(CalculateCompareResult(num4, num5));
+                    int xDmx = Convert.ToInt32(xText);
+                    int yDmx = Convert.ToInt32(yText);
+                    result = this.ChoseCompareResultFromSortOrder(CalculateCompareResult(xDmx, yDmx));
                 }
                 catch (Exception)
                 {
-                    num = this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(str, str2));
+                    result = this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(xText, yText));
                 }
             }
             else
             {
-                return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(str, str2));
+                return this.ChoseCompareResultFromSortOrder(this.objectComparer.Compare(xText, yText));
             }
-            return num;
+            return result;
         }
 
         private static int CalculateCompareResult(int ix, int iy)
