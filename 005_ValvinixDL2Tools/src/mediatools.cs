@@ -322,13 +322,13 @@ namespace Valvinix.DL2.Tools
         {
             AnalysisResults results = new AnalysisResults(mediaFile);
             bool hasErrors = false;
-            string output, error;
+            string standardError, standardOutput;
 
             string cmdline;
             string args;
             string[] delimiters = { "\r\n", "\n" };
 
-            string[] files, strings;
+            string[] standardErrorLines, standardOutputLines;
 
             cmdline = "ffprobe";
 
@@ -341,43 +341,43 @@ namespace Valvinix.DL2.Tools
             // single argument.
             args = String.Format("{0}\"{1}\"", argsSimpleAudioQuery, fileName);
 
-            error = CommandLineHelper.Run(cmdline, args, out output);
+            standardOutput = CommandLineHelper.Run(cmdline, args, out standardError);
 
-            files = output.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
-            strings = error.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+            standardErrorLines = standardError.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+            standardOutputLines = standardOutput.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
 
             bool hasVideo = false;
             bool hasAudio = false;
             bool isProRes = false;
             bool isCineForm = false;
             bool isRLE = false;
-            foreach (string f in files)
+            foreach (string line in standardErrorLines)
             {
                 // Matching is a case-insensitive substring test on every output line of the first
                 // run, so "video" or "audio" anywhere in a line, including in a tag or file name,
                 // sets the flag.
-                if (!hasVideo && f.IndexOf("video", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                if (!hasVideo && line.IndexOf("video", StringComparison.CurrentCultureIgnoreCase) >= 0)
                 {
                     hasVideo = true;
                 }
-                if (!hasAudio && f.IndexOf("audio", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                if (!hasAudio && line.IndexOf("audio", StringComparison.CurrentCultureIgnoreCase) >= 0)
                 {
                     hasAudio = true;
                 }
                 // Each unsupported codec is reported at most once, however many lines mention it.
-                if (!isProRes && f.IndexOf("prores", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                if (!isProRes && line.IndexOf("prores", StringComparison.CurrentCultureIgnoreCase) >= 0)
                 {
                     isProRes = true;
                     results.AddIssue(MediaIssueSeverity.Error, "ProRes encoding is not supported");
                     hasErrors = true;
                 }
-                if (!isCineForm && f.IndexOf("cineform", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                if (!isCineForm && line.IndexOf("cineform", StringComparison.CurrentCultureIgnoreCase) >= 0)
                 {
                     isCineForm = true;
                     results.AddIssue(MediaIssueSeverity.Error, "CineForm encoding is not supported");
                     hasErrors = true;
                 }
-                if (!isRLE && f.IndexOf("msrle", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                if (!isRLE && line.IndexOf("msrle", StringComparison.CurrentCultureIgnoreCase) >= 0)
                 {
                     isRLE = true;
                     results.AddIssue(MediaIssueSeverity.Error, "RLE encoding is not supported");
@@ -405,9 +405,9 @@ namespace Valvinix.DL2.Tools
             if (!hasErrors)
             {
                 args = String.Format("{0}\"{1}\"", argsSimpleVideoQuery, fileName);
-                error = CommandLineHelper.Run(cmdline, args, out output);
-                files = output.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
-                strings = error.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+                standardOutput = CommandLineHelper.Run(cmdline, args, out standardError);
+                standardErrorLines = standardError.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+                standardOutputLines = standardOutput.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
 
                 bool videoHasDuration = false;
                 bool widthSet = false;
@@ -421,29 +421,29 @@ namespace Valvinix.DL2.Tools
                 // CommandLineHelper.Run returns standard output, so the lines scanned here are the
                 // second run's XML frame list; its error stream is split into lines but not read
                 // further.
-                foreach (string str1 in strings)
+                foreach (string line in standardOutputLines)
                 {
-                    if (str1.IndexOf("frame", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                    if (line.IndexOf("frame", StringComparison.CurrentCultureIgnoreCase) >= 0)
                     {
-                        if (str1.IndexOf("video", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                        if (line.IndexOf("video", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
                             // The checks below form an else-if chain per token, so a token
                             // matching an earlier key is never tested against later ones. The
                             // width, height and pix_fmt values come from the first frame that has
                             // them.
-                            string[] bcd = str1.Split(' ');
-                            foreach (string bcd1 in bcd)
+                            string[] attributes = line.Split(' ');
+                            foreach (string attribute in attributes)
                             {
-                                if (!videoHasDuration && bcd1.IndexOf("pkt_duration_time", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                if (!videoHasDuration && attribute.IndexOf("pkt_duration_time", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                 {
                                     double fs;
                                     // Each value is read as the text between the first pair of
                                     // double quotes in a space-separated token, as in key="value".
                                     // A token without quotes makes Substring throw, and a text
                                     // that is not a number makes the Convert call throw.
-                                    int i1 = bcd1.IndexOf('"') + 1;
-                                    int i2 = bcd1.IndexOf('"', i1);
-                                    fs = Convert.ToDouble(bcd1.Substring(i1, i2 - i1));
+                                    int valueStart = attribute.IndexOf('"') + 1;
+                                    int valueEnd = attribute.IndexOf('"', valueStart);
+                                    fs = Convert.ToDouble(attribute.Substring(valueStart, valueEnd - valueStart));
                                     // Frame rate is the reciprocal of the first video frame's
                                     // duration, e.g. 0.04 seconds gives 25. A zero duration yields
                                     // 1 so there is no division by zero.
@@ -456,24 +456,24 @@ namespace Valvinix.DL2.Tools
                                     results.FrameRate = (float)Convert.ToDouble(fs2);
                                     videoHasDuration = true;
                                 }
-                                else if (bcd1.IndexOf("pkt_pos", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                else if (attribute.IndexOf("pkt_pos", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                 {
-                                    Int32 fnum = -1;
-                                    int i1 = bcd1.IndexOf('"') + 1;
-                                    int i2 = bcd1.IndexOf('"', i1);
-                                    Int64 p = Convert.ToInt64(bcd1.Substring(i1, i2 - i1));
+                                    Int32 frameNumber = -1;
+                                    int valueStart = attribute.IndexOf('"') + 1;
+                                    int valueEnd = attribute.IndexOf('"', valueStart);
+                                    Int64 position = Convert.ToInt64(attribute.Substring(valueStart, valueEnd - valueStart));
                                     // The whole line is scanned again so the byte position can be
                                     // paired with the frame number, whatever order the attributes
                                     // appear in. If the line has no coded_picture_number, the
                                     // entry is stored with frame number -1.
-                                    foreach (string bcd2 in bcd)
+                                    foreach (string otherAttribute in attributes)
                                     {
-                                        if (bcd2.IndexOf("coded_picture_number", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                        if (otherAttribute.IndexOf("coded_picture_number", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                         {
-                                            i1 = bcd2.IndexOf('"') + 1;
-                                            i2 = bcd2.IndexOf('"', i1);
-                                            fnum = Convert.ToInt32(bcd2.Substring(i1, i2 - i1));
-                                            if (fnum == 0)
+                                            valueStart = otherAttribute.IndexOf('"') + 1;
+                                            valueEnd = otherAttribute.IndexOf('"', valueStart);
+                                            frameNumber = Convert.ToInt32(otherAttribute.Substring(valueStart, valueEnd - valueStart));
+                                            if (frameNumber == 0)
                                             {
                                                 if (firstIFrameProcessed)
                                                 {
@@ -481,63 +481,63 @@ namespace Valvinix.DL2.Tools
                                                     // 0; any later frame that also reports 0 is numbered
                                                     // by its position among video frame lines instead,
                                                     // so several zero entries do not all map to frame 0.
-                                                    fnum = frameInfoIndex;
+                                                    frameNumber = frameInfoIndex;
                                                 }
                                                 firstIFrameProcessed = true;
                                             }
                                         }
                                     }
-                                    FramePos fp = new FramePos(fnum, p);
+                                    FramePos fp = new FramePos(frameNumber, position);
                                     results.AddVideoFramePos(fp);
                                 }
-                                else if (!widthSet && bcd1.IndexOf("width", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                else if (!widthSet && attribute.IndexOf("width", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                 {
-                                    int i1 = bcd1.IndexOf('"') + 1;
-                                    int i2 = bcd1.IndexOf('"', i1);
-                                    Int32 w = Convert.ToInt32(bcd1.Substring(i1, i2 - i1));
+                                    int valueStart = attribute.IndexOf('"') + 1;
+                                    int valueEnd = attribute.IndexOf('"', valueStart);
+                                    Int32 w = Convert.ToInt32(attribute.Substring(valueStart, valueEnd - valueStart));
                                     results.HorizontalResolution = w;
                                     widthSet = true;
                                 }
-                                else if (!heightSet && bcd1.IndexOf("height", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                else if (!heightSet && attribute.IndexOf("height", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                 {
-                                    int i1 = bcd1.IndexOf('"') + 1;
-                                    int i2 = bcd1.IndexOf('"', i1);
-                                    Int32 h = Convert.ToInt32(bcd1.Substring(i1, i2 - i1));
+                                    int valueStart = attribute.IndexOf('"') + 1;
+                                    int valueEnd = attribute.IndexOf('"', valueStart);
+                                    Int32 h = Convert.ToInt32(attribute.Substring(valueStart, valueEnd - valueStart));
                                     results.VerticalResolution = h;
                                     heightSet = true;
                                 }
-                                else if (firstFrameIsIFrame && bcd1.IndexOf("pict_type", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                else if (firstFrameIsIFrame && attribute.IndexOf("pict_type", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                 {
-                                    int i1 = bcd1.IndexOf('"') + 1;
-                                    int i2 = bcd1.IndexOf('"', i1);
-                                    string pictType = bcd1.Substring(i1, i2 - i1);
+                                    int valueStart = attribute.IndexOf('"') + 1;
+                                    int valueEnd = attribute.IndexOf('"', valueStart);
+                                    string pictType = attribute.Substring(valueStart, valueEnd - valueStart);
                                     if (!pictType.Equals("I", StringComparison.CurrentCultureIgnoreCase))
                                     {
                                         firstFrameIsIFrame = false;
                                     }
                                 }
-                                else if (!pixFormatSet && bcd1.IndexOf("pix_fmt", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                else if (!pixFormatSet && attribute.IndexOf("pix_fmt", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                 {
-                                    int i1 = bcd1.IndexOf('"') + 1;
-                                    int i2 = bcd1.IndexOf('"', i1);
-                                    string pixFormat = bcd1.Substring(i1, i2 - i1);
+                                    int valueStart = attribute.IndexOf('"') + 1;
+                                    int valueEnd = attribute.IndexOf('"', valueStart);
+                                    string pixFormat = attribute.Substring(valueStart, valueEnd - valueStart);
                                     results.PixFormat = pixFormat;
                                     pixFormatSet = true;
                                 }
                             }
                             frameInfoIndex++;
                         }
-                        else if (str1.IndexOf("audio", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                        else if (line.IndexOf("audio", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
-                            string[] bcd = str1.Split(' ');
-                            foreach (string bcd1 in bcd)
+                            string[] attributes = line.Split(' ');
+                            foreach (string attribute in attributes)
                             {
-                                if (bcd1.IndexOf("pkt_pos", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                                if (attribute.IndexOf("pkt_pos", StringComparison.CurrentCultureIgnoreCase) >= 0)
                                 {
-                                    int i1 = bcd1.IndexOf('"') + 1;
-                                    int i2 = bcd1.IndexOf('"', i1);
-                                    Int64 p = Convert.ToInt64(bcd1.Substring(i1, i2 - i1));
-                                    FramePos fp = new FramePos(audioSampIndex, p);
+                                    int valueStart = attribute.IndexOf('"') + 1;
+                                    int valueEnd = attribute.IndexOf('"', valueStart);
+                                    Int64 position = Convert.ToInt64(attribute.Substring(valueStart, valueEnd - valueStart));
+                                    FramePos fp = new FramePos(audioSampIndex, position);
                                     results.AddAudioFramePos(fp);
                                 }
                             }
