@@ -588,8 +588,8 @@ namespace Valvinix.DL2.Management.Server.Control
 							// final close go through Invoke onto the dialog's UI thread.
 							downloadLogFileProgressDialog.BackgroundWorker.DoWork += delegate(object dialogSender, DoWorkEventArgs workEvent)
 								{
-									DummyHandler override1 = new global::Valvinix.DL2.Management.Server.Control.FixtureListViewControl.DummyHandler();
-									FileCopy fileCopy = new FileCopy(override1);
+									DummyHandler cancelHandler = new DummyHandler();
+									FileCopy fileCopy = new FileCopy(cancelHandler);
 									SetLevel0ProgressDelegate progressDelegate = new SetLevel0ProgressDelegate(downloadLogFileProgressDialog.SetLevel0Progress);
 
 
