@@ -53,7 +53,7 @@ namespace Valvinix.DL2.Management.Tools
 				watcherInfo.BufferKBytes = 8;
 				watcherInfo.MonitorPathInterval = 250;
 				fileWatcher = new FileWatcher.WatcherEx(watcherInfo);
-				fileWatcher.EventCreated += new FileWatcher.WatcherExEventHandler(textureChangeWatcher_Changed);
+				fileWatcher.EventCreated += new FileWatcher.WatcherExEventHandler(fileWatcher_Created);
 				fileWatcher.Start();
 			}
 		}
@@ -62,7 +62,7 @@ namespace Valvinix.DL2.Management.Tools
 		/// Runs on the watcher's thread. The new file is reported only after its size stops
 		/// changing, so a copy still in progress is not analysed half written.
 		/// </summary>
-		private static void textureChangeWatcher_Changed(System.Object sender, FileWatcher.WatcherExEventArgs e)
+		private static void fileWatcher_Created(System.Object sender, FileWatcher.WatcherExEventArgs e)
 		{
 			FileSystemEventArgs args = (FileSystemEventArgs)e.Arguments;
 			if (WaitUntilFileIsReady (args.FullPath) == true) {
