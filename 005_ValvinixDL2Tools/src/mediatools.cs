@@ -179,7 +179,7 @@ namespace Valvinix.DL2.Tools
             // A negative index passes this check and makes the list indexer throw.
             if (issueNum < issues.Count)
             {
-                return (MediaIssue)issues[issueNum];
+                return issues[issueNum];
             }
 
             return null;
@@ -203,7 +203,7 @@ namespace Valvinix.DL2.Tools
         {
             if (infoNum < infos.Count)
             {
-                return (MediaInfo)infos[infoNum];
+                return infos[infoNum];
             }
 
             return null;

@@ -186,7 +186,7 @@ namespace Valvinix.DL2.Management.Server.Control {
             string movieLength = "0";
 
             if (frameRate > 0) {                
-                TimeSpan ts = TimeSpan.FromSeconds((double)(frameCount / frameRate));
+                TimeSpan ts = TimeSpan.FromSeconds(frameCount / frameRate);
                 // Hours are folded into minutes so lengths over an hour keep counting up, e.g. 1 h
                 // 5 min shows as 65.
                 int minutes = ts.Hours * 60 + ts.Minutes;

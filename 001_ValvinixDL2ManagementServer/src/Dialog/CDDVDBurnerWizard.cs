@@ -987,7 +987,7 @@ namespace Valvinix.DL2.Management.Server.Dialog
 				// Shows the image size as a percentage of the disc, clamped to the bar's range.
 				// For example, 350 MB on a 700 MB disc gives 50, and an image larger than the disc
 				// still only fills the bar to its maximum.
-				float Progress = ((float) CurrentSize / (float) DeviceSize) * (float) 100;
+				float Progress = (CurrentSize / (float) DeviceSize) * (float) 100;
 				if (Progress < this.discSizeProgressBar.Minimum)
 				{
 					Progress = 0;

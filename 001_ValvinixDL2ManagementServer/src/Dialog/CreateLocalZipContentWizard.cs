@@ -404,7 +404,7 @@ namespace Valvinix.DL2.Management.Server.Dialog
 
         private void CreatePage1()
         {
-            zipFileTextBox.Text = (string) MainClass.GetSetting("CreateZipContentWizardFile", zipFileTextBox.Text);
+            zipFileTextBox.Text = MainClass.GetSetting("CreateZipContentWizardFile", zipFileTextBox.Text);
         }
 
         private void CreatePage2()

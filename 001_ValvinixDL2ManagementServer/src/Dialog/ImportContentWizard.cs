@@ -548,7 +548,7 @@ namespace Valvinix.DL2.Management.Server.Dialog
 
                 // Integer division rounds down, so anything under 1 MB needs 0 MB; e.g. 1,572,864
                 // bytes gives 1.
-                int sizeInMegabytesRequired = (int)(sizeInBytesRequired / (long)CONVERT_TO_MB);
+                int sizeInMegabytesRequired = (int)(sizeInBytesRequired / CONVERT_TO_MB);
                 // Only reached when the byte total is negative; a zero result stays zero.
                 if (sizeInMegabytesRequired < 0)
                 {
@@ -628,7 +628,7 @@ namespace Valvinix.DL2.Management.Server.Dialog
                             // Percent of the current file read so far; e.g. 51200 of 204800 bytes
                             // gives 25. A zero Size gives infinity or NaN before the int cast.
                             percentage = (int)(((float)totalBytesReadFromFile / (float)fileDataItem.Size) * 100f);
-                            message = string.Format("{0} {1}% - ({2}/{3} KB)", key, percentage, String.Format("{0:N0}", (int)(totalBytesReadFromFile / 1024)), String.Format("{0:N0}", fileDataItem.Size / 1024));
+                            message = string.Format("{0} {1}% - ({2}/{3} KB)", key, percentage, String.Format("{0:N0}", totalBytesReadFromFile / 1024), String.Format("{0:N0}", fileDataItem.Size / 1024));
                             BackgroundWorker.ReportProgress(1, percentage, message);
                         }
                     }
