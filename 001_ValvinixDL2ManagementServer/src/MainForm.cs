@@ -450,8 +450,7 @@ namespace Valvinix.DL2.Management.Server
 		[SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
 		internal static Point GetStartUpLocation()
 		{
-			Point p = new Point(0, 0);
-			return p;
+			return new Point(0, 0);
 		}
 
 		public void ShowWaitCursor()

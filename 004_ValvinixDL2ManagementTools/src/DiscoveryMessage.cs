@@ -43,8 +43,7 @@ namespace Valvinix.DL2.Management.Tools
             Object obj = bf.Deserialize(ms);
             ms.Close();
             
-            DiscoveryMessage dm = (DiscoveryMessage)obj;
-            return dm;
+            return (DiscoveryMessage)obj;
         }
 
         public string SerializeXml()
@@ -73,9 +72,7 @@ namespace Valvinix.DL2.Management.Tools
             using(StringReader sr = new StringReader(xml))
             using(XmlReader reader = XmlReader.Create(sr, readerSettings))
             {
-                Object obj = xs.Deserialize(reader);
-                DiscoveryMessage dm = (DiscoveryMessage)obj;
-                return dm;
+                return (DiscoveryMessage)xs.Deserialize(reader);
             }
         }
 

@@ -39,8 +39,7 @@ namespace Valvinix.DL2.Tools
         {
             System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace();
             StackFrame sf = st.GetFrame(index);
-            string retVal = sf.GetMethod().Name;
-            return retVal;
+            return sf.GetMethod().Name;
         }
 
         public static string GetObjectName(int index)
@@ -48,8 +47,7 @@ namespace Valvinix.DL2.Tools
             System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace();
             StackFrame sf = st.GetFrame(index);
             // ReflectedType is null for global module methods, which would throw here.
-            string retVal = sf.GetMethod().ReflectedType.ToString();
-            return retVal;
+            return sf.GetMethod().ReflectedType.ToString();
         }
 
         public static string GetObjectNameDotMethodName(int index)
@@ -59,8 +57,7 @@ namespace Valvinix.DL2.Tools
             string objectName = sf.GetMethod().ReflectedType.ToString();
             string methodName = sf.GetMethod().Name;
             // Example: a method Run in type Valvinix.DL2.App gives "Valvinix.DL2.App.Run".
-            string retVal = string.Format("{0}.{1}", objectName, methodName);
-            return retVal;
+            return string.Format("{0}.{1}", objectName, methodName);
         }
     }
 }

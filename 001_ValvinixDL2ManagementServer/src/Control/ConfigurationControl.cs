@@ -2920,8 +2920,7 @@ namespace Valvinix.DL2.Management.Server.Control
             /// </summary>
             public bool Owns(ConfigurationData dataToCheck)
             {
-                bool retval = (0 == path.CompareTo(dataToCheck.Path));
-                return retval;
+                return (0 == path.CompareTo(dataToCheck.Path));
             }
 
 
@@ -3006,8 +3005,7 @@ namespace Valvinix.DL2.Management.Server.Control
             {
                 get
                 {
-                    String retval = "";
-                    return retval;
+                    return "";
                 }
             }
         }
