@@ -10,5 +10,5 @@ if [ -z "$DISPLAY" ]; then
 	export DISPLAY=:99
 	sleep 1
 fi
-cd 001_ValvinixDL2ManagementServer/bin/Debug
+cd Valvinix.DL2.Management.Server/bin/Debug
 MONO_IOMAP=all exec mono Valvinix.DL2.Management.Server.exe
