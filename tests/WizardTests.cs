@@ -150,7 +150,10 @@ namespace Valvinix.DL2.Tests
 			string folder = NewFolder("dl2-tests-local-archive");
 			File.WriteAllText(Path.Combine(folder, "clip.mpg"), "clip");
 			File.WriteAllText(Path.Combine(folder, "cube.obj"), "o cube");
+			foreach (string name in new[] { "a.mpg", "b.mpg", "c.mpg", "d.mpg" })
+				File.WriteAllText(Path.Combine(folder, name), name);
 			string archive = Path.Combine(folder, "local.dlc");
+			string folders = Path.Combine(folder, "folders.dlc");
 			using (var ui = new UiThread(() => new MainForm()))
 			{
 				Ui.Menu(ui.Form, "createArchiveMenuItem_Click");
@@ -173,6 +176,34 @@ namespace Valvinix.DL2.Tests
 				Ui.Next(wizard);
 				Ui.WaitUntil(() => Ui.IsClosed(wizard), "the wizard to close");
 
+				// Media added while a file is selected go into that file's folder, and folders
+				// renamed alike are archived as one folder.
+				Ui.Menu(ui.Form, "createArchiveMenuItem_Click");
+				wizard = (BaseDialog)Ui.WaitForForm(f => f is CreateLocalZipContentWizard, "the wizard");
+				TreeView media = Ui.Field<TreeView>(wizard, "mediaFilesTreeView");
+				Action<Func<TreeNode>, string> add = (select, name) =>
+				{
+					Ui.On(wizard, () => media.SelectedNode = select());
+					Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaBtn"));
+					Ui.AnswerFileDialog(Path.Combine(folder, name));
+				};
+				for (int i = 0; i < 3; i++)
+					Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaFolderBtn"));
+				Ui.WaitUntil(() => Ui.On(wizard, () => media.Nodes.Count) == 3, "three folders");
+				add(() => media.Nodes[0], "a.mpg");
+				add(() => media.Nodes[1], "b.mpg");
+				add(() => media.Nodes[1].Nodes[0], "c.mpg");
+				add(() => media.Nodes[2], "d.mpg");
+				Ui.On(wizard, () => media.Nodes[2].Text = "MyMedia0");
+				Ui.Next(wizard);
+				Ui.Press(wizard, Ui.Field<Button>(wizard, "zipFileButton"));
+				Ui.AnswerFileDialog(folders);
+				Ui.Next(wizard);
+				Ui.WaitForFinish(wizard);
+				Assert.Equal("Successfully created the eMotion local content archive " + folders, Ui.Text(wizard, "page3Title"));
+				Ui.Next(wizard);
+				Ui.WaitUntil(() => Ui.IsClosed(wizard), "the wizard to close");
+
 				Ui.Menu(ui.Form, "exitMenuItem_Click");
 				Ui.WaitUntil(() => ui.Form.IsDisposed, "the main window to close");
 			}
@@ -181,47 +212,7 @@ namespace Valvinix.DL2.Tests
 			Assert.Equal("clip", Text(entries["PublicFolder/MyMedia0/clip.mpg"]));
 			Assert.Equal("<?xml version=\"1.0\"?><Content><Folder Name=\"MyMedia0\" Dmx=\"2\"><File Name=\"clip.mpg\" Dmx=\"1\" /></Folder><Object Name=\"cube.obj\" Dmx=\"150\" /></Content>",
 				Text(entries["ContentDmx.xml"]));
-		}
-
-		/// <summary>
-		/// Media added while a file is selected go into that file's folder, and folders renamed
-		/// alike are archived as one folder.
-		/// </summary>
-		[Fact]
-		public void LocalArchiveTakesMediaIntoTheSelectedFilesFolderAndJoinsFoldersOfOneName()
-		{
-			string folder = NewFolder("dl2-tests-local-archive-folders");
-			foreach (string name in new[] { "a.mpg", "b.mpg", "c.mpg", "d.mpg" })
-				File.WriteAllText(Path.Combine(folder, name), name);
-			string archive = Path.Combine(folder, "folders.dlc");
-			using (var run = new DialogThread(() => new CreateLocalZipContentWizard()))
-			{
-				BaseDialog wizard = run.Dialog;
-				TreeView tree = Ui.Field<TreeView>(wizard, "mediaFilesTreeView");
-				Action<Func<TreeNode>, string> add = (select, name) =>
-				{
-					Ui.On(wizard, () => tree.SelectedNode = select());
-					Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaBtn"));
-					Ui.AnswerFileDialog(Path.Combine(folder, name));
-				};
-				for (int i = 0; i < 3; i++)
-					Ui.Press(wizard, Ui.Field<Button>(wizard, "addMediaFolderBtn"));
-				Ui.WaitUntil(() => Ui.On(wizard, () => tree.Nodes.Count) == 3, "three folders");
-				add(() => tree.Nodes[0], "a.mpg");
-				add(() => tree.Nodes[1], "b.mpg");
-				add(() => tree.Nodes[1].Nodes[0], "c.mpg");
-				add(() => tree.Nodes[2], "d.mpg");
-				Ui.On(wizard, () => tree.Nodes[2].Text = "MyMedia0");
-				run.Next();
-				Ui.Press(wizard, Ui.Field<Button>(wizard, "zipFileButton"));
-				Ui.AnswerFileDialog(archive);
-				run.Next();
-				run.WaitForFinish();
-				Assert.Equal("Successfully created the eMotion local content archive " + archive, run.Text("page3Title"));
-				run.Next();
-				Assert.True(run.Ended());
-			}
-			Assert.Equal(new[] { "ContentDmx.xml", "PublicFolder/MyMedia0/a.mpg", "PublicFolder/MyMedia0/d.mpg", "PublicFolder/MyMedia1/b.mpg", "PublicFolder/MyMedia1/c.mpg" }, Entries(archive).Keys);
+			Assert.Equal(new[] { "ContentDmx.xml", "PublicFolder/MyMedia0/a.mpg", "PublicFolder/MyMedia0/d.mpg", "PublicFolder/MyMedia1/b.mpg", "PublicFolder/MyMedia1/c.mpg" }, Entries(folders).Keys);
 		}
 
 		[Fact]
