@@ -75,9 +75,21 @@ namespace Valvinix.DL2.Tests
 			Assert.Equal(64, results.HorizontalResolution);
 			Assert.Equal(48, results.VerticalResolution);
 			Assert.Equal(25f, results.FrameRate);
-			Assert.Equal(11, results.FrameCount);
+			Assert.Equal(10, results.FrameCount);
 			Assert.True(results.HasSound);
 			Assert.True(results.GetVideoFramePos(0) >= 0);
+
+			// ffprobe writes its durations with a dot where the culture writes a comma.
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal(25f, MediaTools.MediaFileCheck(clip).FrameRate);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

@@ -440,10 +440,11 @@ namespace Valvinix.DL2.Tools
                                     // Each value is read as the text between the first pair of
                                     // double quotes in a space-separated token, as in key="value".
                                     // A token without quotes makes Substring throw, and a text
-                                    // that is not a number makes the Convert call throw.
+                                    // that is not a number makes the Convert call throw. ffprobe
+                                    // writes a dot as the decimal separator in every culture.
                                     int valueStart = attribute.IndexOf('"') + 1;
                                     int valueEnd = attribute.IndexOf('"', valueStart);
-                                    fs = Convert.ToDouble(attribute.Substring(valueStart, valueEnd - valueStart));
+                                    fs = Convert.ToDouble(attribute.Substring(valueStart, valueEnd - valueStart), System.Globalization.CultureInfo.InvariantCulture);
                                     // Frame rate is the reciprocal of the first video frame's
                                     // duration, e.g. 0.04 seconds gives 25. A zero duration yields
                                     // 1 so there is no division by zero.
@@ -546,9 +547,8 @@ namespace Valvinix.DL2.Tools
                     }
                 }
 
-                // FrameCount is one more than the number of video frame lines seen, so 250 frame
-                // lines give 251, and a file with no video frame lines still reports 1.
-                results.FrameCount = frameInfoIndex + 1;
+                // FrameCount is the number of video frame lines seen, so 250 frame lines give 250.
+                results.FrameCount = frameInfoIndex;
             }
 
             return results;
