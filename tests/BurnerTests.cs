@@ -98,6 +98,12 @@ namespace Valvinix.DL2.Tests
 
 				using (var dialog = new CDDVDEraseDialog(engine))
 				{
+					// Each control is set on the thread that shows the dialog, not the erase's own.
+					var setters = new List<int>();
+					EventHandler changed = (s, e) => setters.Add(Thread.CurrentThread.ManagedThreadId);
+					dialog.Controls["eraseOKButton"].EnabledChanged += changed;
+					dialog.Controls["eraseCancelButton"].TextChanged += changed;
+					dialog.Controls["eraseDialogStatusBar"].TextChanged += changed;
 					dialog.Show();
 					((Button)dialog.Controls["eraseOKButton"]).PerformClick();
 					// The erase runs on the dialog's own thread, which renames Cancel to Close when done.
@@ -108,6 +114,7 @@ namespace Valvinix.DL2.Tests
 					}
 					Assert.Equal("Ready!", dialog.Controls["eraseDialogStatusBar"].Text);
 					Assert.Equal(100, ((ProgressBar)dialog.Controls["eraseDialogProgressBar"]).Value);
+					Assert.Equal(new[] { Thread.CurrentThread.ManagedThreadId }, setters.Distinct());
 				}
 				Assert.True(engine.CheckDeviceBlank());
 				Assert.False(File.Exists(DiscImage));

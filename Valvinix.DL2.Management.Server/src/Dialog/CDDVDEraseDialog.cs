@@ -18,6 +18,8 @@ namespace Valvinix.DL2.Management.Server.Dialog
 		private CDDVDBurnerEngine BurnerEngine;
 		private System.Windows.Forms.StatusBar eraseDialogStatusBar;
 		private bool bIsErasing;
+		private delegate void ShowProgressCallback(int Percent, int remainTime);
+		private delegate void UpdateStatusCallback(string status);
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -173,19 +175,30 @@ namespace Valvinix.DL2.Management.Server.Dialog
 			Thread thread = new Thread( new ThreadStart(DoErase) );
 			thread.Start();
 		}
+		/// <summary>
+		/// Runs on its own thread, so the controls are read and set through Invoke on the UI
+		/// thread. A dialog closed by Cancel during the erase has lost its window, and what is
+		/// reported after that is no longer shown.
+		/// </summary>
 		private void DoErase()
 		{
-			this.eraseOKButton.Enabled = false;
-			// EraseDisc takes no drive argument, so the chosen drive reaches the engine through
-			// this index.
-			BurnerEngine.SelectedDeviceIndexValue = this.devicesComboBox.SelectedIndex;
+			this.Invoke(new MethodInvoker(delegate
+			{
+				this.eraseOKButton.Enabled = false;
+				// EraseDisc takes no drive argument, so the chosen drive reaches the engine through
+				// this index.
+				BurnerEngine.SelectedDeviceIndexValue = this.devicesComboBox.SelectedIndex;
+			}));
 			bIsErasing = true;
 			// The flag is true only while EraseDisc runs, so Cancel and Close call
 			// CancelDiscOperation only during an erase. The dialog receives progress and status
 			// through its ICDDVDBurnerShowProgress methods.
 			BurnerEngine.EraseDisc( this );
 			bIsErasing = false;
-			this.eraseCancelButton.Text = "Close";
+			if (this.IsHandleCreated)
+			{
+				this.Invoke(new MethodInvoker(delegate { this.eraseCancelButton.Text = "Close"; }));
+			}
 		}
 		private void eraseCancelButton_Click(object sender, System.EventArgs e)
 		{
@@ -198,11 +211,21 @@ namespace Valvinix.DL2.Management.Server.Dialog
 
 		public void ShowProgress(int Percent, int remainTime)
 		{
+			if (this.InvokeRequired && this.IsHandleCreated)
+			{
+				this.Invoke(new ShowProgressCallback(this.ShowProgress), new object[] { Percent, remainTime });
+				return;
+			}
 			// Percent must lie within the bar's range, 0 to 100 by default, or the setter throws.
 			this.eraseDialogProgressBar.Value = Percent;
 		}
 		public void UpdateStatus(string status)
 		{
+			if (this.InvokeRequired && this.IsHandleCreated)
+			{
+				this.Invoke(new UpdateStatusCallback(this.UpdateStatus), new object[] { status });
+				return;
+			}
 			this.eraseDialogStatusBar.Text = status;
 		}
 
