@@ -947,12 +947,17 @@ namespace Valvinix.DL2.Management.Server.Control
                                     // the new Bitmap does not depend on the source image. The
                                     // source is disposed when the using block ends, while
                                     // thumbnailBitmap must stay valid until the UI thread reads it
-                                    // in ProgressChanged.
+                                    // in ProgressChanged. thumbnailBitmap is a copy that owns its
+                                    // pixels, so the buffer is freed here.
                                     IntPtr scan0 = System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes);
                                     System.Runtime.InteropServices.Marshal.Copy(rgbValues, 0, scan0, bytes);
 
-                                    thumbnailBitmap = new Bitmap(tmp_Bitmpa.Width, tmp_Bitmpa.Height, bmpData.Stride,
-                                                    PixelFormat.Format32bppArgb, scan0);
+                                    using (Bitmap bufferBitmap = new Bitmap(tmp_Bitmpa.Width, tmp_Bitmpa.Height, bmpData.Stride,
+                                                    PixelFormat.Format32bppArgb, scan0))
+                                    {
+                                        thumbnailBitmap = new Bitmap(bufferBitmap);
+                                    }
+                                    System.Runtime.InteropServices.Marshal.FreeHGlobal(scan0);
 
                                     tmp_Bitmpa.UnlockBits(bmpData);
                                 }//Autodispose
