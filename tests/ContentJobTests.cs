@@ -127,6 +127,26 @@ namespace Valvinix.DL2.Tests
 		}
 
 		[Fact]
+		public void AutoSetOnSeveralFilesTellsWhenOneOfThemFails()
+		{
+			foreach (string name in new[] { "first.mpg", "second.mpg" })
+				System.IO.File.Copy(Path.Combine(server.PublicFolder, "Clips/testsrc.mpg"), Path.Combine(server.PublicFolder, "Loops", name), true);
+			using (UiThread ui = ShowFileList("Loops"))
+			{
+				ListView list = UiThread.AllControls(ui.Form).OfType<ListView>().Single();
+				ui.Call(() => list.Items.Cast<ListViewItem>().Count(i => i.Selected = i.Text == "first.mpg" || i.Text == "second.mpg"));
+				// A file that another user has deleted meanwhile.
+				System.IO.File.Delete(Path.Combine(server.PublicFolder, "Loops/second.mpg"));
+				MethodInfo autoSet = typeof(RemoteFileSystemItemListViewControl).GetMethod("autoSetDmxMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+				ui.Form.BeginInvoke(new MethodInvoker(() => autoSet.Invoke(list.Parent.Parent, new object[] { this, EventArgs.Empty })));
+				string text = Ui.AnswerMessageBox();
+				Assert.StartsWith("AutoSet failed", text);
+				Assert.Contains("does not exist", text);
+			}
+			System.IO.File.Delete(Path.Combine(server.PublicFolder, "Loops/first.mpg"));
+		}
+
+		[Fact]
 		public void UploadedFilesLandInTheFolderShareAndAnAudioOnlyOneHasAnIssue()
 		{
 			string local = Path.Combine(Path.GetTempPath(), "dl2-tests-upload");

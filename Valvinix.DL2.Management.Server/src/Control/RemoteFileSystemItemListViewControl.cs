@@ -585,9 +585,10 @@ namespace Valvinix.DL2.Management.Server.Control
             }
             catch (Exception ex)
             {
-                // One failed item ends the whole loop. The exception is only logged and is not
-                // shown to the user.
+                // One failed item ends the whole loop. The exception is logged and thrown on to
+                // RunWorkerCompleted, which shows it to the user.
                 MemoryLogger.LogWriteException(ex);
+                throw;
             }
         }
 
@@ -612,6 +613,10 @@ namespace Valvinix.DL2.Management.Server.Control
             {
                 // Hiding the modal dialog is what ends ShowDialog in AutoSetFileDmx.
                 this.autoSetFileDmxProgressDialog.Hide();
+            }
+            if (e.Error != null)
+            {
+                ShowErrorMessageBox("AutoSet failed", e.Error);
             }
         }
 
