@@ -131,14 +131,25 @@ namespace Valvinix.DL2.Tests
 		{
 			foreach (string name in new[] { "first.mpg", "second.mpg" })
 				System.IO.File.Copy(Path.Combine(server.PublicFolder, "Clips/testsrc.mpg"), Path.Combine(server.PublicFolder, "Loops", name), true);
+			// The stand-in may refuse a listing while it still files away new or deleted files.
+			Ui.WaitUntil(() =>
+			{
+				try
+				{
+					return File("Loops", "second.mpg") != null;
+				}
+				catch (SoapException)
+				{
+					return false;
+				}
+			}, "the server to list the new files");
 			using (UiThread ui = ShowFileList("Loops"))
 			{
 				ListView list = UiThread.AllControls(ui.Form).OfType<ListView>().Single();
-				ui.Call(() => list.Items.Cast<ListViewItem>().Count(i => i.Selected = i.Text == "first.mpg" || i.Text == "second.mpg"));
+				Assert.Equal(2, ui.Call(() => list.Items.Cast<ListViewItem>().Count(i => i.Selected = i.Text == "first.mpg" || i.Text == "second.mpg")));
 				// A file that another user has deleted meanwhile.
 				System.IO.File.Delete(Path.Combine(server.PublicFolder, "Loops/second.mpg"));
-				MethodInfo autoSet = typeof(RemoteFileSystemItemListViewControl).GetMethod("autoSetDmxMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-				ui.Form.BeginInvoke(new MethodInvoker(() => autoSet.Invoke(list.Parent.Parent, new object[] { this, EventArgs.Empty })));
+				Ui.Menu(list.Parent.Parent, "autoSetDmxMenuItem_Click");
 				string text = Ui.AnswerMessageBox();
 				Assert.StartsWith("AutoSet failed", text);
 				Assert.Contains("does not exist", text);

@@ -195,7 +195,9 @@ namespace Valvinix.DL2.Tests
 		/// </summary>
 		public static void Menu(System.Windows.Forms.Control owner, string handler)
 		{
-			MethodInfo click = owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+			MethodInfo click = null;
+			for (Type type = owner.GetType(); click == null; type = type.BaseType)
+				click = type.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
 			owner.BeginInvoke(new MethodInvoker(() => click.Invoke(owner, new object[] { null, EventArgs.Empty })));
 		}
 
